@@ -1,0 +1,22 @@
+using Telbetor.Common;
+
+namespace FentaTro.PAT80X.Manual.ISUB
+{
+    public class SettingSetPAT80XISUB : SettingSetPAT80XLimited
+    {
+        public SettingSetPAT80XISUB()
+            : base("ISUB")
+        {
+            Init();
+        }
+
+        public void Init()
+        {
+            m_LimitRanges = PAT80XRanges.PAT80XILimitRanges;
+            m_Limit = LimitMin;
+            m_TimeRanges = PAT80XRanges.PAT80XTIME4_60Ranges;
+            m_SupportsTimeUnlimited = true;
+            m_Time = TimeMin;
+        }
+    }
+}

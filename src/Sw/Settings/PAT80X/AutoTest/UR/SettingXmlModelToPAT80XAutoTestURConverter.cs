@@ -1,0 +1,38 @@
+using System;
+
+using Telbetor.Common;
+using FentaTro.SettingsXmlModel;
+
+namespace FentaTro.PAT80X.AutoTest.UR
+{
+    class SettingXmlModelToPAT80XAutoTestURConverter
+    {
+        public static ITreeNode ConvertXmlModelToAutoTestURSettings(FentaTro.SettingsXmlModel.SettingSet settingSet)
+        {
+            if (settingSet != null && settingSet.Name == "UR")
+            {
+                SettingSetPAT80XUR settingSetPAT80X = new SettingSetPAT80XUR();
+                foreach (FentaTro.SettingsXmlModel.NumericSetting numericSetting in settingSet.NumericSettings)
+                {
+                    switch (numericSetting.Name)
+                    {
+                        case "Limit":
+                            settingSetPAT80X.Limit = numericSetting.BaseValue;
+                            break;
+
+                        case "Time":
+                            settingSetPAT80X.Time = (Byte)numericSetting.BaseValue;
+                            break;
+
+                        default:
+                            throw new ArgumentOutOfRangeException("Bad manual UR numeric setting name! -> " + numericSetting.Name);
+                    }
+                }
+
+                return settingSetPAT80X;
+            }
+
+            return null;
+        }
+    }
+}
