@@ -1,10 +1,8 @@
 using Telbetor.Common;
-using Telbetor.Common.Protocol7080;
 using FentaTro.PAT80X.AutoTest;
 using FentaTro.PAT80X.Manual;
 using FentaTro.PAT80X.MeterConfig;
 using FentaTro.PAT80X.PrinterConfig;
-using FentaTro.PAT80X.Result;
 
 namespace FentaTro.PAT80X
 {

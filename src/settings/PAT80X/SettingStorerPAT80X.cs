@@ -1,9 +1,7 @@
 using Telbetor.Common;
-using Telbetor.Common.Protocol7080;
 using FentaTro.PAT80X.Manual;
 using FentaTro.PAT80X.MeterConfig;
 using FentaTro.PAT80X.PrinterConfig;
-using FentaTro.PAT80X.Result;
 using FentaTro.PAT80X.AutoTest;
 
 namespace FentaTro.PAT80X

@@ -1,6 +1,7 @@
 namespace FentaTro.PAT80X
 {
     using System;
+    using Telbetor.Common;
 
     public class SettingsXmlGeneratorPAT80X
     {

@@ -12,10 +12,10 @@ namespace FentaTro.Fullwypas.MPI530.MainSettings
         // setting ID of Language setting
         private const UInt16 m_LanguageSettingID = 0x476F;
 
-        public static string GetName(Common.ITreeNode[] iSettingsTreeNodes)
+        public static string GetName(Telbetor.Common.ITreeNode[] iSettingsTreeNodes)
         {
             string cultureName = null;
-            foreach (Common.ITreeNode iNode in iSettingsTreeNodes)
+            foreach (Telbetor.Common.ITreeNode iNode in iSettingsTreeNodes)
             {
                 ArchiveSETGRecord record = (ArchiveSETGRecord)iNode;
                 if (record.ID == m_LanguageSettingID && record.Type == ArchiveSETGRecord.SETGRecordType.ul)

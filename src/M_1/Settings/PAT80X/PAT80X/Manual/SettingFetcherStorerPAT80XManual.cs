@@ -3,17 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using Telbetor.Common;
 using FentaTro.PAT80X.Common.RPE;
-using FentaTro.PAT80X.Common.RISO;
-using FentaTro.PAT80X.Common.ISUB;
-using FentaTro.PAT80X.Common.IPE;
-using FentaTro.PAT80X.Common.IDELTA;
-using FentaTro.PAT80X.Common.IT;
-using FentaTro.PAT80X.Common.IL;
-using FentaTro.PAT80X.Common.IP;
-using FentaTro.PAT80X.Common.UR;
-using FentaTro.PAT80X.Common.UP;
-using FentaTro.PAT80X.Common.POWER;
-using FentaTro.PAT80X.Common.IECTEST;
 
 namespace FentaTro.PAT80X.Manual
 {
