@@ -23,6 +23,12 @@ namespace FentaTro.PAT80X.PrinterConfig
 
         SettingSetPAT80XPrinterConfig m_PrinterConfig;
 
+        static SettingSetSerializerPAT80XPrinterConfig()
+        {
+            // windows-1250 is given only by the code pages provider
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         public SettingSetSerializerPAT80XPrinterConfig(SettingSetPAT80X settingSet)
         {
             m_PrinterConfig = (SettingSetPAT80XPrinterConfig)settingSet;

@@ -27,9 +27,9 @@ namespace FentaTro.PAT80X
         {
             if (((TreeNode)tree).Name == "Meter settings")
             {
-                if (this.m_PrinterConfigSettingStorer.StoreSettings(tree.ChildNodes[0]))
+                if (this.m_PrinterConfigSettingStorer.StoreSettings(tree.ChildNodes[0].ChildNodes[0]))
                 {
-                    if (this.m_MeterConfigSettingStorer.StoreSettings(tree.ChildNodes[1]))
+                    if (this.m_MeterConfigSettingStorer.StoreSettings(tree.ChildNodes[1].ChildNodes[0]))
                     {
                         if (this.m_ManualSettingStorer.StoreSettings(tree.ChildNodes[2]))
                         {

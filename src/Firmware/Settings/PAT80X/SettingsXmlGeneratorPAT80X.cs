@@ -577,7 +577,7 @@ namespace FentaTro.PAT80X
                     GenerateTimeSetting(riso3x.TimeLnSUnlimited, riso3x.TimeLnS, "LnS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e64, 0x4e65);
                     GenerateRLimitSetting(riso3x.LimitPeS, "PeS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e66);
                     GenerateTimeSetting(riso3x.TimePeSUnlimited, riso3x.TimePeS, "PeS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e67, 0x4e68);
-                    GenerateUnomSetting(riso3x.Unom, xmlDocument, 0x4e28);
+                    GenerateUnomSetting(riso3x.Unom, xmlDocument, 0x4e69);
                 }
                 if (manualSettings.ChildNodes[3] != null)
                 {
@@ -657,12 +657,12 @@ namespace FentaTro.PAT80X
             {
                 FentaTro.PAT80X.MeterConfig.SettingSetPAT80XMeterConfig meterConfig = (FentaTro.PAT80X.MeterConfig.SettingSetPAT80XMeterConfig) meterConfiguration.ChildNodes[0];
                 xmlDocument.AddSettingSet(new TextWithSubscripts("Meter configuration", null));
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Printer", null), meterConfig.PrinterEnabled ? "Enabled" : "Disabled", "Enabled", "Disabled", "", 0x4e3f);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Barcode reader", null), meterConfig.BarCodeRequired ? "Required" : "Not required", "Required", "Not required", "", 0x4e3e);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Printer", null), meterConfig.PrinterEnabled ? "Enabled" : "Disabled", "Enabled", "Disabled", "", 0x4e53);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Barcode reader", null), meterConfig.BarCodeRequired ? "Required" : "Not required", "Required", "Not required", "", 0x4e52);
                 FentaTro.SettingsXmlModel.NumericSetting iectestCurentLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("IEC Test current", PAT80XRanges.PAT80XINOMRanges, meterConfig.IECTestCurrent);
-                xmlDocument.AddNumericSetting(new TextWithSubscripts("IEC Test current", null), iectestCurentLabelIntelliHex.BaseValue, iectestCurentLabelIntelliHex.BaseUnit, iectestCurentLabelIntelliHex.Value, iectestCurentLabelIntelliHex.Unit, iectestCurentLabelIntelliHex.BaseUnitMultiplicity, 0x4e41);
+                xmlDocument.AddNumericSetting(new TextWithSubscripts("IEC Test current", null), iectestCurentLabelIntelliHex.BaseValue, iectestCurentLabelIntelliHex.BaseUnit, iectestCurentLabelIntelliHex.Value, iectestCurentLabelIntelliHex.Unit, iectestCurentLabelIntelliHex.BaseUnitMultiplicity, 0x4e55);
                 FentaTro.SettingsXmlModel.NumericSetting unLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Un", PAT80XRanges.PAT80XUNOMRanges, meterConfig.Un);
-                xmlDocument.AddNumericSetting(new TextWithSubscripts("U", "n"), unLabelIntelliHex.BaseValue, unLabelIntelliHex.BaseUnit, unLabelIntelliHex.Value, unLabelIntelliHex.Unit, unLabelIntelliHex.BaseUnitMultiplicity, 0x4e40);
+                xmlDocument.AddNumericSetting(new TextWithSubscripts("U", "n"), unLabelIntelliHex.BaseValue, unLabelIntelliHex.BaseUnit, unLabelIntelliHex.Value, unLabelIntelliHex.Unit, unLabelIntelliHex.BaseUnitMultiplicity, 0x4e54);
             }
         }
 
