@@ -9,7 +9,6 @@ namespace Telbetor.Common.Fullwypas.ArchiveSystem
     /// </summary>
     public enum ArchiveType : ushort
     {
-        Unknown = 0,
         SETG = 1,
         DESC = 2,
         DESCen = 3,
@@ -33,12 +32,6 @@ namespace Telbetor.Common.Fullwypas.ArchiveSystem
 
         public ArchiveHeader(byte[] header)
         {
-            if (header == null || header.Length < m_Size)
-            {
-                m_Type = ArchiveType.Unknown;
-                m_DeviceName = "";
-                return;
-            }
             m_Type = (ArchiveType)BitConverter.ToUInt16(header, 0);
             m_Version = BitConverter.ToUInt16(header, 2);
             m_Revision = BitConverter.ToUInt16(header, 4);

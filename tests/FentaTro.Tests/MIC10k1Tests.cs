@@ -154,5 +154,18 @@ namespace FentaTro.Tests
             Assert.Equal(new[] { "Łódź, hala 2", "Electrical substation" }, Texts(tree.ChildNodes[0]));
             Assert.Equal(new[] { "Gniazdo 1" }, Texts(tree.ChildNodes[1]));
         }
+
+        [Fact]
+        public void CardWithoutDescriptionsGivesNoneAndAnotherTreeIsRefused()
+        {
+            StoreMainSettings("eng");
+
+            ITreeNode tree = Fetch();
+
+            Assert.Null(tree.ChildNodes[0].ChildNodes);
+            Assert.Null(tree.ChildNodes[1].ChildNodes);
+            Assert.False(Store(new TreeNode(tree.ChildNodes, "MPI-530 settings")));
+            Assert.False(Directory.Exists(Path.Combine(m_Folder, SettingFetcherMIC10k1.ObjectsDescPath)));
+        }
     }
 }

@@ -203,6 +203,7 @@ namespace FentaTro.Tests
 
             Assert.Equal(before, Memory(meter));
         }
+
         [Fact]
         public void LimitOrTimeOutOfRangeFallsBackToMinimum()
         {
