@@ -11,20 +11,14 @@ using Xunit;
 
 namespace FentaTro.Tests
 {
-    public class MIC10k1Tests : IDisposable
+    public class MIC10k1Tests : FolderTests
     {
         private const string m_Version = "1.00";
-        private readonly string m_Folder = Directory.CreateTempSubdirectory("fentatro").FullName;
         private readonly MemoryCard m_Card;
 
         public MIC10k1Tests()
         {
             m_Card = new MemoryCard(m_Folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(m_Folder, true);
         }
 
         /// <summary>

@@ -10,19 +10,13 @@ using Xunit;
 
 namespace FentaTro.Tests
 {
-    public class MPI530Tests : IDisposable
+    public class MPI530Tests : FolderTests
     {
-        private readonly string m_Folder = Directory.CreateTempSubdirectory("fentatro").FullName;
         private readonly MemoryCard m_Card;
 
         public MPI530Tests()
         {
             m_Card = new MemoryCard(m_Folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(m_Folder, true);
         }
 
         private void StoreMainSettings(string language)

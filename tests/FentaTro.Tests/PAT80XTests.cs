@@ -18,15 +18,8 @@ using AutoTestRPE = FentaTro.PAT80X.AutoTest.RPE.SettingSetPAT80XRPE;
 
 namespace FentaTro.Tests
 {
-    public class PAT80XTests : IDisposable
+    public class PAT80XTests : FolderTests
     {
-        private readonly string m_Folder = Directory.CreateTempSubdirectory("fentatro").FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(m_Folder, true);
-        }
-
         /// <summary>
         /// Puts settings into the meter's memory as the meter keeps them
         /// </summary>

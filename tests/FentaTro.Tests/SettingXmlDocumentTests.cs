@@ -1,19 +1,11 @@
-using System;
 using System.IO;
 using Telbetor.Common;
 using Xunit;
 
 namespace FentaTro.Tests
 {
-    public class SettingXmlDocumentTests : IDisposable
+    public class SettingXmlDocumentTests : FolderTests
     {
-        private readonly string m_Folder = Directory.CreateTempSubdirectory("fentatro").FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(m_Folder, true);
-        }
-
         private SettingXmlDocument CreateFilledDocument()
         {
             SettingXmlDocument doc = new SettingXmlDocument("PAT-806");
