@@ -83,16 +83,18 @@ namespace FentaTro.Tests
             return path;
         }
 
-        [Fact]
-        public void MainSettingsComeBackAndNameTheLanguage()
+        [Theory]
+        [InlineData("gre", "el-GR")]
+        [InlineData("dut", "nl-NL")]
+        public void MainSettingsComeBackAndNameTheLanguage(string language, string cultureName)
         {
-            StoreMainSettings("gre");
+            StoreMainSettings(language);
 
             ITreeNode[] records = ArchiveReaderSETG.FetchSettings("1.04", "Settings.arch", m_Card, null);
 
             Assert.Equal(MIC10k1Tests.MainSettingsRecord(2, "sl", "\u0005"), ((ArchiveSETGRecord)records[1]).GetBytes());
             Assert.Equal(5u, ((ArchiveSETGRecord)records[1]).Value);
-            Assert.Equal("el-GR", DeviceCulture.GetName(records));
+            Assert.Equal(cultureName, DeviceCulture.GetName(records));
             Assert.Null(DeviceCulture.GetName(new ITreeNode[] { records[1] }));
         }
 
@@ -109,6 +111,15 @@ namespace FentaTro.Tests
             Assert.Equal(new[] { text, "Stockroom", "Building" }, Texts(tree.ChildNodes[0]));
             Assert.Equal(defaultNameType, ((ArchiveDESCRecord)tree.ChildNodes[0].ChildNodes[1]).Type);
             Assert.Equal(new[] { "Gniazdo 1" }, Texts(tree.ChildNodes[1]));
+        }
+
+        [Fact]
+        public void CardWithoutMainSettingsGivesEnglishNames()
+        {
+            StoreDescriptions("1.04");
+            File.Delete(Path.Combine(m_Folder, "Settings.arch"));
+
+            Assert.Equal(new[] { "Hala Łódź", "Stockroom", "Building" }, Texts(Fetch("1.04").ChildNodes[0]));
         }
 
         [Fact]

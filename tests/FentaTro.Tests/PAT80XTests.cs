@@ -86,6 +86,26 @@ namespace FentaTro.Tests
             }, "Meter settings");
         }
 
+        /// <summary>
+        /// The meter's link for one command fails: no answer at all, or the frame spoilt on its way so the meter answers '!'
+        /// </summary>
+        private static Query.SimpleQueryDelegate Failing(PAT80XMeter meter, char command, bool answered)
+        {
+            return (port, frame, answerLengths, checkCrc) =>
+            {
+                if (frame[0] != (byte)command)
+                {
+                    return meter.Query(port, frame, answerLengths, checkCrc);
+                }
+                if (!answered)
+                {
+                    return null;
+                }
+                frame[frame.Length - 1] ^= 0xFF;
+                return meter.Query(port, frame, answerLengths, checkCrc);
+            };
+        }
+
         private static byte[] Memory(PAT80XMeter meter)
         {
             return meter.PrinterPages.SelectMany(p => p).Concat(new byte[] { meter.Configuration })
@@ -227,15 +247,33 @@ namespace FentaTro.Tests
             Assert.Equal(before, Memory(meter));
 
             // a write frame spoilt on its way: the meter answers '!'
-            Query.SimpleQueryDelegate spoiling = (port, frame, answerLengths, checkCrc) =>
-            {
-                if (frame[0] == (byte)'c')
-                {
-                    frame[frame.Length - 1] ^= 0xFF;
-                }
-                return meter.Query(port, frame, answerLengths, checkCrc);
-            };
-            Assert.False(new SettingStorerPAT80X(meter, spoiling, true).StoreSettings(tree));
+            Assert.False(new SettingStorerPAT80X(meter, Failing(meter, 'c', true), true).StoreSettings(tree));
+        }
+
+        [Theory]
+        [InlineData('c')]
+        [InlineData('g')]
+        [InlineData('h')]
+        [InlineData('q')]
+        public void StoreReportsAWriteTheMeterDoesNotAnswer(char command)
+        {
+            PAT80XMeter meter = CreateMeter(true);
+            ITreeNode tree = Fetch(meter, true);
+
+            Assert.False(new SettingStorerPAT80X(meter, Failing(meter, command, false), true).StoreSettings(tree));
+        }
+
+        [Theory]
+        [InlineData('R', false, 0)]
+        [InlineData('Q', true, 3)]
+        public void FetchLeavesOutWhatTheMeterDoesNotAnswerOrRefuses(char command, bool answered, int index)
+        {
+            PAT80XMeter meter = CreateMeter(true);
+
+            ITreeNode tree = new SettingFetcherPAT80X(meter, Failing(meter, command, answered), true).FetchSettings();
+
+            Assert.Null(tree.ChildNodes[index]);
+            Assert.Equal(3, tree.ChildNodes.Count(n => n != null));
         }
     }
 }

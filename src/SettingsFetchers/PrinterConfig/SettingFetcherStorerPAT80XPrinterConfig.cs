@@ -46,7 +46,7 @@ namespace FentaTro.PAT80X.PrinterConfig
             List<Byte> settings = new List<Byte>(m_PageSize * 8);
 
             for (int i = 0; i < 8; ++i)
-                settings.AddRange(ReadPage((UInt16)(m_FirstPageOffset + i)));
+                settings.AddRange(ReadPage((UInt16)(m_FirstPageOffset + i)) ?? new Byte[0]);
 
             if (settings.Count == (m_PageSize * 8))
                 return settings.ToArray();
@@ -73,7 +73,8 @@ namespace FentaTro.PAT80X.PrinterConfig
 
                         Array.Copy(updatedSettingsData, (i * m_PageSize), pageData, 0, m_PageSize);
 
-                        if (WritePage(pageData, (UInt16)(m_FirstPageOffset + i))[0] == 33)
+                        Byte[] answer = WritePage(pageData, (UInt16)(m_FirstPageOffset + i));
+                        if (answer == null || answer[0] == 33)
                             return false;
                     }
 

@@ -15,6 +15,10 @@ namespace FentaTro.Fullwypas.MPI530.MainSettings
         public static string GetName(Telbetor.Common.ITreeNode[] iSettingsTreeNodes)
         {
             string cultureName = null;
+            if (iSettingsTreeNodes == null)
+            {
+                return cultureName;
+            }
             foreach (Telbetor.Common.ITreeNode iNode in iSettingsTreeNodes)
             {
                 ArchiveSETGRecord record = (ArchiveSETGRecord)iNode;
@@ -31,7 +35,7 @@ namespace FentaTro.Fullwypas.MPI530.MainSettings
                                 cultureName = "cs-CZ";
                                 break;
                             case Language.dut:
-                                cultureName = "da-DK";
+                                cultureName = "nl-NL";
                                 break;
                             case Language.eng:
                                 cultureName = "en-GB";

@@ -164,7 +164,7 @@ namespace FentaTro.PAT80X.AutoTest
 			for (int i = 0; i < 20; i++)
 			{
 				byte[] data = ReadSequenceSettingsData(i + 1);
-				if (data != null)
+				if (data != null && data.Length != 1)
 				{
 					TreeNode[] array2 = new TreeNode[3];
 					for (int j = 0; j < 3; j++)
@@ -319,7 +319,7 @@ namespace FentaTro.PAT80X.AutoTest
 					if (list.Count == SEQUENCE_SETTINGS_SIZE - 1)
 					{
 						byte[] array3 = WriteSequenceSettingsData(num + 1, list.ToArray());
-						if (array3[0] != 33)
+						if (array3 != null && array3[0] != 33)
 						{
 							num++;
 							continue;

@@ -28,7 +28,7 @@ namespace FentaTro.PAT80X.MeterConfig
                 byte[] l_configurationData = this.WriteConfigurationData(l_settingSetSerializerPAT80XMeterConfig.Serialize()[0]);
 
                 // check for success
-                if (l_configurationData[0] != 33)
+                if (l_configurationData != null && l_configurationData[0] != 33)
                 {
                     return true;
                 }

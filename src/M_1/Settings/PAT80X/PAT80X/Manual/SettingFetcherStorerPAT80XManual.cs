@@ -161,7 +161,7 @@ namespace FentaTro.PAT80X.Manual
                 if (data.Count == MANUAL_SETTINGS_SIZE)
                 {
                     byte[] error = WriteManualSettingsData(data.ToArray());
-                    if (error[0] != 0x21)
+                    if (error != null && error[0] != 0x21)
                     {
                         return true;
                     }
