@@ -28,7 +28,7 @@ namespace FentaTro.PAT80X.Manual
                             break;
                         case "RISO3x":
                             manualSettings.SetChild(2,
-                                RISO3x.SettingXmlModelToPAT80XManualRISOConverter.
+                                RISO3x.SettingXmlModelToPAT80XManualRISO3xConverter.
                                 ConvertXmlModelToManualRISO3xSettings(settingSet));
                             break;
                         case "ISUB":

@@ -5,7 +5,7 @@ using FentaTro.SettingsXmlModel;
 
 namespace FentaTro.PAT80X.Manual.RISO3x
 {
-    class SettingXmlModelToPAT80XManualRISOConverter
+    class SettingXmlModelToPAT80XManualRISO3xConverter
     {
         public static ITreeNode ConvertXmlModelToManualRISO3xSettings(FentaTro.SettingsXmlModel.SettingSet settingSet)
         {
