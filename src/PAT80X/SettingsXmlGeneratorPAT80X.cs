@@ -2,17 +2,19 @@ namespace FentaTro.PAT80X
 {
     using System;
     using Telbetor.Common;
+    using FentaTro.PAT80X.Common.RPE;
+    using FentaTro.SettingsXmlModel;
 
     public class SettingsXmlGeneratorPAT80X
     {
-        public static void GenerateSettings_PAT80X(SettingXmlDocument xmlDocument, Telbetor.Common.ITreeNode meterSettings, bool devicePAT806)
+        public static void GenerateSettings_PAT80X(SettingXmlDocument xmlDocument, ITreeNode meterSettings, bool devicePAT806)
         {
             if (meterSettings != null)
             {
-                GeneratePrinterConfiguration((Telbetor.Common.TreeNode) meterSettings.ChildNodes[0], xmlDocument);
-                GenerateMeterConfiguration((Telbetor.Common.TreeNode) meterSettings.ChildNodes[1], xmlDocument);
-                GenerateManualSettings((Telbetor.Common.TreeNode) meterSettings.ChildNodes[2], xmlDocument);
-                GenerateAutoTestSettings((Telbetor.Common.TreeNode) meterSettings.ChildNodes[3], xmlDocument);
+                GeneratePrinterConfiguration((TreeNode) meterSettings.ChildNodes[0], xmlDocument);
+                GenerateMeterConfiguration((TreeNode) meterSettings.ChildNodes[1], xmlDocument);
+                GenerateManualSettings((TreeNode) meterSettings.ChildNodes[2], xmlDocument);
+                GenerateAutoTestSettings((TreeNode) meterSettings.ChildNodes[3], xmlDocument);
             }
             else
             {
@@ -23,49 +25,47 @@ namespace FentaTro.PAT80X
             }
         }
 
-        protected static Telbetor.Common.TreeNode CreateDefaultAutoTestSettings(bool devicePAT806)
+        protected static TreeNode CreateDefaultAutoTestSettings(bool devicePAT806)
         {
-            Telbetor.Common.TreeNode[] sequences = new Telbetor.Common.TreeNode[20];
+            TreeNode[] sequences = new TreeNode[20];
             for (int s = 0; s < sequences.Length; s++)
             {
-                Telbetor.Common.TreeNode[] settingClasses = new Telbetor.Common.TreeNode[3];
+                TreeNode[] settingClasses = new TreeNode[3];
                 for (int c = 0; c < settingClasses.Length; c++)
                 {
-                    int numSettings = Enum.GetValues(typeof(FentaTro.PAT80X.AutoTest.AutoTestFunction)).Length;
-                    Telbetor.Common.ActivableTreeNode[] settingSets = new Telbetor.Common.ActivableTreeNode[numSettings];
+                    int numSettings = Enum.GetValues(typeof(AutoTest.AutoTestFunction)).Length;
+                    ActivableTreeNode[] settingSets = new ActivableTreeNode[numSettings];
                     for (int f = 0; f < numSettings; f++)
                     {
-                        Telbetor.Common.ActivableTreeNode settingSet = null;
-                        switch ((FentaTro.PAT80X.AutoTest.AutoTestFunction) f)
+                        ActivableTreeNode settingSet = null;
+                        switch ((AutoTest.AutoTestFunction) f)
                         {
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.RLN:
-                                settingSet = new FentaTro.PAT80X.AutoTest.RLN.SettingSetPAT80XRLN();
+                            case AutoTest.AutoTestFunction.RLN:
+                                settingSet = new AutoTest.RLN.SettingSetPAT80XRLN();
                                 break;
 
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.RPE:
+                            case AutoTest.AutoTestFunction.RPE:
                             {
-                                FentaTro.PAT80X.AutoTest.RPE.SettingSetPAT80XRPE tmp1 = new FentaTro.PAT80X.AutoTest.RPE.SettingSetPAT80XRPE {
+                                settingSet = new AutoTest.RPE.SettingSetPAT80XRPE {
                                     Limit = 0.099999994f,
                                     Time = 5,
-                                    Inom = FentaTro.PAT80X.Common.RPE.InomAndMethod.I_10A_3p
+                                    Inom = InomAndMethod.I_10A_3p
                                 };
-                                settingSet = tmp1;
                                 break;
                             }
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.RISO:
+                            case AutoTest.AutoTestFunction.RISO:
                             {
-                                FentaTro.PAT80X.AutoTest.RISO.SettingSetPAT80XRISO tmp2 = new FentaTro.PAT80X.AutoTest.RISO.SettingSetPAT80XRISO {
+                                settingSet = new AutoTest.RISO.SettingSetPAT80XRISO {
                                     Limit = 1E+06f,
                                     Time = 60,
                                     Unom = 500f
                                 };
-                                settingSet = tmp2;
                                 break;
                             }
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.RISO3x:
+                            case AutoTest.AutoTestFunction.RISO3x:
                                 if (devicePAT806)
                                 {
-                                    FentaTro.PAT80X.AutoTest.RISO3x.SettingSetPAT80XRISO3x tmp3 = new FentaTro.PAT80X.AutoTest.RISO3x.SettingSetPAT80XRISO3x {
+                                    settingSet = new AutoTest.RISO3x.SettingSetPAT80XRISO3x {
                                         LimitLnPe = 1E+06f,
                                         TimeLnPe = 60,
                                         LimitLnS = 1E+06f,
@@ -74,140 +74,128 @@ namespace FentaTro.PAT80X
                                         TimePeS = 60,
                                         Unom = 500f
                                     };
-                                    settingSet = tmp3;
                                 }
                                 break;
 
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.ISUB:
+                            case AutoTest.AutoTestFunction.ISUB:
                             {
-                                FentaTro.PAT80X.AutoTest.ISUB.SettingSetPAT80XISUB tmp4 = new FentaTro.PAT80X.AutoTest.ISUB.SettingSetPAT80XISUB {
+                                settingSet = new AutoTest.ISUB.SettingSetPAT80XISUB {
                                     Limit = 0.000100000005f,
                                     Time = 5
                                 };
-                                settingSet = tmp4;
                                 break;
                             }
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.IPE:
+                            case AutoTest.AutoTestFunction.IPE:
                             {
-                                FentaTro.PAT80X.AutoTest.IPE.SettingSetPAT80XIPE tmp5 = new FentaTro.PAT80X.AutoTest.IPE.SettingSetPAT80XIPE {
+                                settingSet = new AutoTest.IPE.SettingSetPAT80XIPE {
                                     Limit = 0.000100000005f,
                                     Time = 5
                                 };
-                                settingSet = tmp5;
                                 break;
                             }
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.IDELTA:
+                            case AutoTest.AutoTestFunction.IDELTA:
                             {
-                                FentaTro.PAT80X.AutoTest.IDELTA.SettingSetPAT80XIDELTA tmp6 = new FentaTro.PAT80X.AutoTest.IDELTA.SettingSetPAT80XIDELTA {
+                                settingSet = new AutoTest.IDELTA.SettingSetPAT80XIDELTA {
                                     Limit = 0.000100000005f,
                                     Time = 5
                                 };
-                                settingSet = tmp6;
                                 break;
                             }
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.IT:
+                            case AutoTest.AutoTestFunction.IT:
                             {
-                                FentaTro.PAT80X.AutoTest.IT.SettingSetPAT80XIT tmp7 = new FentaTro.PAT80X.AutoTest.IT.SettingSetPAT80XIT {
+                                settingSet = new AutoTest.IT.SettingSetPAT80XIT {
                                     Limit = 0.000100000005f,
                                     Time = 5
                                 };
-                                settingSet = tmp7;
                                 break;
                             }
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.IL:
+                            case AutoTest.AutoTestFunction.IL:
                                 if (devicePAT806)
                                 {
-                                    FentaTro.PAT80X.AutoTest.IL.SettingSetPAT80XIL tmp8 = new FentaTro.PAT80X.AutoTest.IL.SettingSetPAT80XIL {
+                                    settingSet = new AutoTest.IL.SettingSetPAT80XIL {
                                         Limit = 0.010000001f,
                                         Time = 10
                                     };
-                                    settingSet = tmp8;
                                 }
                                 break;
 
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.IP:
+                            case AutoTest.AutoTestFunction.IP:
                                 if (devicePAT806)
                                 {
-                                    FentaTro.PAT80X.AutoTest.IP.SettingSetPAT80XIP tmp9 = new FentaTro.PAT80X.AutoTest.IP.SettingSetPAT80XIP {
+                                    settingSet = new AutoTest.IP.SettingSetPAT80XIP {
                                         Limit = 0.010000001f,
                                         Time = 10
                                     };
-                                    settingSet = tmp9;
                                 }
                                 break;
 
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.UR:
+                            case AutoTest.AutoTestFunction.UR:
                                 if (devicePAT806)
                                 {
-                                    FentaTro.PAT80X.AutoTest.UR.SettingSetPAT80XUR tmp10 = new FentaTro.PAT80X.AutoTest.UR.SettingSetPAT80XUR {
+                                    settingSet = new AutoTest.UR.SettingSetPAT80XUR {
                                         Limit = 48f
                                     };
-                                    settingSet = tmp10;
                                 }
                                 break;
 
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.UP:
+                            case AutoTest.AutoTestFunction.UP:
                                 if (devicePAT806)
                                 {
-                                    FentaTro.PAT80X.AutoTest.UP.SettingSetPAT80XUP tmp11 = new FentaTro.PAT80X.AutoTest.UP.SettingSetPAT80XUP {
+                                    settingSet = new AutoTest.UP.SettingSetPAT80XUP {
                                         Limit = 68f
                                     };
-                                    settingSet = tmp11;
                                 }
                                 break;
 
-                            case FentaTro.PAT80X.AutoTest.AutoTestFunction.POWER:
+                            case AutoTest.AutoTestFunction.POWER:
                             {
-                                FentaTro.PAT80X.AutoTest.POWER.SettingSetPAT80XPOWER tmp12 = new FentaTro.PAT80X.AutoTest.POWER.SettingSetPAT80XPOWER {
+                                settingSet = new AutoTest.POWER.SettingSetPAT80XPOWER {
                                     Time = 5
                                 };
-                                settingSet = tmp12;
                                 break;
                             }
                         }
                         settingSets[f] = settingSet;
                     }
-                    settingClasses[c] = new Telbetor.Common.TreeNode(settingSets, "Class " + (c + 1));
+                    settingClasses[c] = new TreeNode(settingSets, "Class " + (c + 1));
                 }
-                sequences[s] = new Telbetor.Common.TreeNode(settingClasses, "Sequence " + (s + 1));
+                sequences[s] = new TreeNode(settingClasses, "Sequence " + (s + 1));
             }
-            Telbetor.Common.TreeNode result = new Telbetor.Common.TreeNode(sequences, "AutoTest settings");
+            TreeNode result = new TreeNode(sequences, "AutoTest settings");
             return result;
         }
 
-        protected static Telbetor.Common.TreeNode CreateDefaultManualSettings(bool devicePAT806)
+        protected static TreeNode CreateDefaultManualSettings(bool devicePAT806)
         {
-            Telbetor.Common.TreeNode manualSetting = new Telbetor.Common.TreeNode(null, "Manual settings");
-            int count = Enum.GetValues(typeof(FentaTro.PAT80X.Manual.ManualFunction)).Length;
+            TreeNode manualSetting = new TreeNode(null, "Manual settings");
+            int count = Enum.GetValues(typeof(Manual.ManualFunction)).Length;
             for (int i = 0; i < count; i++)
             {
-                Telbetor.Common.ITreeNode settingSet = null;
-                switch (((FentaTro.PAT80X.Manual.ManualFunction) i))
+                ITreeNode settingSet = null;
+                switch (((Manual.ManualFunction) i))
                 {
-                    case FentaTro.PAT80X.Manual.ManualFunction.RPE:
+                    case Manual.ManualFunction.RPE:
                     {
-                        FentaTro.PAT80X.Manual.RPE.SettingSetPAT80XRPE tmp1 = new FentaTro.PAT80X.Manual.RPE.SettingSetPAT80XRPE {
+                        settingSet = new Manual.RPE.SettingSetPAT80XRPE {
                             Limit = 0.099999994f,
                             Time = 5,
-                            Inom = FentaTro.PAT80X.Common.RPE.InomAndMethod.I_10A_3p
+                            Inom = InomAndMethod.I_10A_3p
                         };
-                        settingSet = tmp1;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.RISO:
+                    case Manual.ManualFunction.RISO:
                     {
-                        FentaTro.PAT80X.Manual.RISO.SettingSetPAT80XRISO tmp2 = new FentaTro.PAT80X.Manual.RISO.SettingSetPAT80XRISO {
+                        settingSet = new Manual.RISO.SettingSetPAT80XRISO {
                             Limit = 1E+06f,
                             Time = 60,
                             Unom = 500f
                         };
-                        settingSet = tmp2;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.RISO3x:
+                    case Manual.ManualFunction.RISO3x:
                         if (devicePAT806)
                         {
-                            FentaTro.PAT80X.Manual.RISO3x.SettingSetPAT80XRISO3x tmp3 = new FentaTro.PAT80X.Manual.RISO3x.SettingSetPAT80XRISO3x {
+                            settingSet = new Manual.RISO3x.SettingSetPAT80XRISO3x {
                                 LimitLnPe = 1E+06f,
                                 TimeLnPe = 60,
                                 LimitLnS = 1E+06f,
@@ -216,105 +204,94 @@ namespace FentaTro.PAT80X
                                 TimePeS = 30,
                                 Unom = 500f
                             };
-                            settingSet = tmp3;
                         }
                         break;
 
-                    case FentaTro.PAT80X.Manual.ManualFunction.ISUB:
+                    case Manual.ManualFunction.ISUB:
                     {
-                        FentaTro.PAT80X.Manual.ISUB.SettingSetPAT80XISUB tmp4 = new FentaTro.PAT80X.Manual.ISUB.SettingSetPAT80XISUB {
+                        settingSet = new Manual.ISUB.SettingSetPAT80XISUB {
                             Limit = 0.000100000005f,
                             Time = 5
                         };
-                        settingSet = tmp4;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.IPE:
+                    case Manual.ManualFunction.IPE:
                     {
-                        FentaTro.PAT80X.Manual.IPE.SettingSetPAT80XIPE tmp5 = new FentaTro.PAT80X.Manual.IPE.SettingSetPAT80XIPE {
+                        settingSet = new Manual.IPE.SettingSetPAT80XIPE {
                             Limit = 0.000100000005f,
                             Time = 5
                         };
-                        settingSet = tmp5;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.IDELTA:
+                    case Manual.ManualFunction.IDELTA:
                     {
-                        FentaTro.PAT80X.Manual.IDELTA.SettingSetPAT80XIDELTA tmp6 = new FentaTro.PAT80X.Manual.IDELTA.SettingSetPAT80XIDELTA {
+                        settingSet = new Manual.IDELTA.SettingSetPAT80XIDELTA {
                             Limit = 0.000100000005f,
                             Time = 5
                         };
-                        settingSet = tmp6;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.IT:
+                    case Manual.ManualFunction.IT:
                     {
-                        FentaTro.PAT80X.Manual.IT.SettingSetPAT80XIT tmp7 = new FentaTro.PAT80X.Manual.IT.SettingSetPAT80XIT {
+                        settingSet = new Manual.IT.SettingSetPAT80XIT {
                             Limit = 0.000100000005f,
                             Time = 5
                         };
-                        settingSet = tmp7;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.IL:
+                    case Manual.ManualFunction.IL:
                         if (devicePAT806)
                         {
-                            FentaTro.PAT80X.Manual.IL.SettingSetPAT80XIL tmp8 = new FentaTro.PAT80X.Manual.IL.SettingSetPAT80XIL {
+                            settingSet = new Manual.IL.SettingSetPAT80XIL {
                                 Limit = 0.010000001f,
                                 Time = 10
                             };
-                            settingSet = tmp8;
                         }
                         break;
 
-                    case FentaTro.PAT80X.Manual.ManualFunction.IP:
+                    case Manual.ManualFunction.IP:
                         if (devicePAT806)
                         {
-                            FentaTro.PAT80X.Manual.IP.SettingSetPAT80XIP tmp9 = new FentaTro.PAT80X.Manual.IP.SettingSetPAT80XIP {
+                            settingSet = new Manual.IP.SettingSetPAT80XIP {
                                 Limit = 0.010000001f,
                                 Time = 10
                             };
-                            settingSet = tmp9;
                         }
                         break;
 
-                    case FentaTro.PAT80X.Manual.ManualFunction.UR:
+                    case Manual.ManualFunction.UR:
                         if (devicePAT806)
                         {
-                            FentaTro.PAT80X.Manual.UR.SettingSetPAT80XUR tmp10 = new FentaTro.PAT80X.Manual.UR.SettingSetPAT80XUR {
+                            settingSet = new Manual.UR.SettingSetPAT80XUR {
                                 Limit = 48f
                             };
-                            settingSet = tmp10;
                         }
                         break;
 
-                    case FentaTro.PAT80X.Manual.ManualFunction.UP:
+                    case Manual.ManualFunction.UP:
                         if (devicePAT806)
                         {
-                            FentaTro.PAT80X.Manual.UP.SettingSetPAT80XUP tmp11 = new FentaTro.PAT80X.Manual.UP.SettingSetPAT80XUP {
+                            settingSet = new Manual.UP.SettingSetPAT80XUP {
                                 Limit = 68f
                             };
-                            settingSet = tmp11;
                         }
                         break;
 
-                    case FentaTro.PAT80X.Manual.ManualFunction.POWER:
+                    case Manual.ManualFunction.POWER:
                     {
-                        FentaTro.PAT80X.Manual.POWER.SettingSetPAT80XPOWER tmp12 = new FentaTro.PAT80X.Manual.POWER.SettingSetPAT80XPOWER {
+                        settingSet = new Manual.POWER.SettingSetPAT80XPOWER {
                             Time = 5
                         };
-                        settingSet = tmp12;
                         break;
                     }
-                    case FentaTro.PAT80X.Manual.ManualFunction.IECTEST:
+                    case Manual.ManualFunction.IECTEST:
                     {
-                        FentaTro.PAT80X.Manual.IECTEST.SettingSetPAT80XIECTEST tmp13 = new FentaTro.PAT80X.Manual.IECTEST.SettingSetPAT80XIECTEST {
+                        settingSet = new Manual.IECTEST.SettingSetPAT80XIECTEST {
                             Limit1 = 0.099999994f,
                             Time1 = 5,
                             Limit2 = 1E+06f,
                             Time2 = 60
                         };
-                        settingSet = tmp13;
                         break;
                     }
                 }
@@ -323,21 +300,21 @@ namespace FentaTro.PAT80X
             return manualSetting;
         }
 
-        protected static Telbetor.Common.TreeNode CreateDefaultMeterConfiguration()
+        protected static TreeNode CreateDefaultMeterConfiguration()
         {
-            FentaTro.PAT80X.MeterConfig.SettingSetPAT80XMeterConfig meterConfig = new FentaTro.PAT80X.MeterConfig.SettingSetPAT80XMeterConfig {
+            MeterConfig.SettingSetPAT80XMeterConfig meterConfig = new MeterConfig.SettingSetPAT80XMeterConfig {
                 BarCodeRequired = false,
                 PrinterEnabled = false,
                 Un = 230f,
                 IECTestCurrent = 0.2f
             };
-            Telbetor.Common.TreeNode result = new Telbetor.Common.TreeNode(new Telbetor.Common.ITreeNode[] { meterConfig }, "Meter configuration");
+            TreeNode result = new TreeNode(new ITreeNode[] { meterConfig }, "Meter configuration");
             return result;
         }
 
-        protected static Telbetor.Common.TreeNode CreateDefaultPrinterConfiguration()
+        protected static TreeNode CreateDefaultPrinterConfiguration()
         {
-            FentaTro.PAT80X.PrinterConfig.SettingSetPAT80XPrinterConfig printerSetting = new FentaTro.PAT80X.PrinterConfig.SettingSetPAT80XPrinterConfig {
+            PrinterConfig.SettingSetPAT80XPrinterConfig printerSetting = new PrinterConfig.SettingSetPAT80XPrinterConfig {
                 LabelCompanyName_Line_1 = "EXAMPLE COMPANY",
                 LabelCompanyName_Line_2 = "Example Street 1",
                 LabelTelNo = "Tel. +00 000 000 000",
@@ -348,18 +325,18 @@ namespace FentaTro.PAT80X
                 PrintBarCode = true,
                 PrintPATSerialNumber = true
             };
-            Telbetor.Common.TreeNode result = new Telbetor.Common.TreeNode(new Telbetor.Common.ITreeNode[] { printerSetting }, "Printer configuration");
+            TreeNode result = new TreeNode(new ITreeNode[] { printerSetting }, "Printer configuration");
             return result;
         }
 
-        protected static void GenerateAutoTestSettings(Telbetor.Common.TreeNode autoTestSettings, SettingXmlDocument xmlDocument)
+        protected static void GenerateAutoTestSettings(TreeNode autoTestSettings, SettingXmlDocument xmlDocument)
         {
             if ((autoTestSettings != null) && (autoTestSettings.ChildNodes != null))
             {
                 xmlDocument.AddSequenceSet(new TextWithSubscripts("AutoTest settings", null));
                 for (int s = 0; s < 20; s++)
                 {
-                    Telbetor.Common.ITreeNode sequence = autoTestSettings.ChildNodes[s];
+                    ITreeNode sequence = autoTestSettings.ChildNodes[s];
                     if ((sequence == null) || (sequence.ChildNodes == null))
                     {
                         throw new ArgumentNullException("[GenerateAutoTestSettings] Null sequence or sequence child nodes!");
@@ -368,7 +345,7 @@ namespace FentaTro.PAT80X
                     string[] classNames = new string[] { "I", "II", "III" };
                     for (int c = 0; c < 3; c++)
                     {
-                        Telbetor.Common.ITreeNode settingClass = sequence.ChildNodes[c];
+                        ITreeNode settingClass = sequence.ChildNodes[c];
                         if ((settingClass == null) || (settingClass.ChildNodes == null))
                         {
                             throw new ArgumentNullException("[GenerateAutoTestSettings] Null settingClass or settingClass child nodes!");
@@ -376,109 +353,109 @@ namespace FentaTro.PAT80X
                         xmlDocument.AddClass(new TextWithSubscripts(classNames[c], null));
                         if (settingClass.ChildNodes[0] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.RLN.SettingSetPAT80XRLN rln = (FentaTro.PAT80X.AutoTest.RLN.SettingSetPAT80XRLN) settingClass.ChildNodes[0];
+                            AutoTest.RLN.SettingSetPAT80XRLN rln = (AutoTest.RLN.SettingSetPAT80XRLN) settingClass.ChildNodes[0];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("RLN", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), rln.Active ? "YES" : "NO", "YES", "NO", "", 0x4e5f);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), rln.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_RLN_ACTIVE);
                         }
                         if (settingClass.ChildNodes[1] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.RPE.SettingSetPAT80XRPE rpe = (FentaTro.PAT80X.AutoTest.RPE.SettingSetPAT80XRPE) settingClass.ChildNodes[1];
+                            AutoTest.RPE.SettingSetPAT80XRPE rpe = (AutoTest.RPE.SettingSetPAT80XRPE) settingClass.ChildNodes[1];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("RPE", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), rpe.Active ? "YES" : "NO", "YES", "NO", "", 0x4e3b);
-                            GenerateRLimitSetting(rpe.Limit, "", PAT80XRanges.PAT80XLowRLimitRanges, xmlDocument, 0x4e3c);
-                            GenerateTimeSetting(rpe.Time, PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, 0x4e3d);
-                            GenerateInomSetting(rpe.Inom, xmlDocument, 0x4e3e, 0x4e3f);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), rpe.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_RPE_ACTIVE);
+                            GenerateRLimitSetting(rpe.Limit, "", PAT80XRanges.PAT80XLowRLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RPE_LIMIT);
+                            GenerateTimeSetting(rpe.Time, PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RPE_TIME);
+                            GenerateInomSetting(rpe.Inom, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RPE_INOM, (int)SettingID.PAT80X_AUTOTEST_RPE_METHOD);
                         }
                         if (settingClass.ChildNodes[2] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.RISO.SettingSetPAT80XRISO riso = (FentaTro.PAT80X.AutoTest.RISO.SettingSetPAT80XRISO) settingClass.ChildNodes[2];
+                            AutoTest.RISO.SettingSetPAT80XRISO riso = (AutoTest.RISO.SettingSetPAT80XRISO) settingClass.ChildNodes[2];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("RISO", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), riso.Active ? "YES" : "NO", "YES", "NO", "", 0x4e40);
-                            GenerateRLimitSetting(riso.Limit, "", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e41);
-                            GenerateTimeSetting(riso.Time, PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e42);
-                            GenerateUnomSetting(riso.Unom, xmlDocument, 0x4e43);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), riso.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_RISO_ACTIVE);
+                            GenerateRLimitSetting(riso.Limit, "", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO_LIMIT);
+                            GenerateTimeSetting(riso.Time, PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO_TIME);
+                            GenerateUnomSetting(riso.Unom, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO_UNOM);
                         }
                         if (settingClass.ChildNodes[3] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.RISO3x.SettingSetPAT80XRISO3x riso3x = (FentaTro.PAT80X.AutoTest.RISO3x.SettingSetPAT80XRISO3x) settingClass.ChildNodes[3];
+                            AutoTest.RISO3x.SettingSetPAT80XRISO3x riso3x = (AutoTest.RISO3x.SettingSetPAT80XRISO3x) settingClass.ChildNodes[3];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("RISO3x", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), riso3x.Active ? "YES" : "NO", "YES", "NO", "", 0x4e76);
-                            GenerateRLimitSetting(riso3x.LimitLnPe, "LnPe", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e77);
-                            GenerateTimeSetting(riso3x.TimeLnPe, "LnPe", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e78);
-                            GenerateRLimitSetting(riso3x.LimitLnS, "LnS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e79);
-                            GenerateTimeSetting(riso3x.TimeLnS, "LnS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e7a);
-                            GenerateRLimitSetting(riso3x.LimitPeS, "PeS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e7b);
-                            GenerateTimeSetting(riso3x.TimePeS, "PeS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e7c);
-                            GenerateUnomSetting(riso3x.Unom, xmlDocument, 0x4e7d);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), riso3x.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_RISO3X_ACTIVE);
+                            GenerateRLimitSetting(riso3x.LimitLnPe, "LnPe", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_LNPE_LIMIT);
+                            GenerateTimeSetting(riso3x.TimeLnPe, "LnPe", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_LNPE_TIME);
+                            GenerateRLimitSetting(riso3x.LimitLnS, "LnS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_LNS_LIMIT);
+                            GenerateTimeSetting(riso3x.TimeLnS, "LnS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_LNS_TIME);
+                            GenerateRLimitSetting(riso3x.LimitPeS, "PeS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_PES_LIMIT);
+                            GenerateTimeSetting(riso3x.TimePeS, "PeS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_PES_TIME);
+                            GenerateUnomSetting(riso3x.Unom, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_RISO3X_UNOM);
                         }
                         if (settingClass.ChildNodes[4] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.ISUB.SettingSetPAT80XISUB isub = (FentaTro.PAT80X.AutoTest.ISUB.SettingSetPAT80XISUB) settingClass.ChildNodes[4];
+                            AutoTest.ISUB.SettingSetPAT80XISUB isub = (AutoTest.ISUB.SettingSetPAT80XISUB) settingClass.ChildNodes[4];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("ISUB", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), isub.Active ? "YES" : "NO", "YES", "NO", "", 0x4e44);
-                            GenerateILimitSetting(isub.Limit, xmlDocument, 0x4e45);
-                            GenerateTimeSetting(isub.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e46);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), isub.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_ISUB_ACTIVE);
+                            GenerateILimitSetting(isub.Limit, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_ISUB_LIMIT);
+                            GenerateTimeSetting(isub.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_ISUB_TIME);
                         }
                         if (settingClass.ChildNodes[5] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.IPE.SettingSetPAT80XIPE ipe = (FentaTro.PAT80X.AutoTest.IPE.SettingSetPAT80XIPE) settingClass.ChildNodes[5];
+                            AutoTest.IPE.SettingSetPAT80XIPE ipe = (AutoTest.IPE.SettingSetPAT80XIPE) settingClass.ChildNodes[5];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("IPE", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), ipe.Active ? "YES" : "NO", "YES", "NO", "", 0x4e47);
-                            GenerateILimitSetting(ipe.Limit, xmlDocument, 0x4e48);
-                            GenerateTimeSetting(ipe.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e49);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), ipe.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_IPE_ACTIVE);
+                            GenerateILimitSetting(ipe.Limit, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IPE_LIMIT);
+                            GenerateTimeSetting(ipe.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IPE_TIME);
                         }
                         if (settingClass.ChildNodes[6] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.IDELTA.SettingSetPAT80XIDELTA idelta = (FentaTro.PAT80X.AutoTest.IDELTA.SettingSetPAT80XIDELTA) settingClass.ChildNodes[6];
+                            AutoTest.IDELTA.SettingSetPAT80XIDELTA idelta = (AutoTest.IDELTA.SettingSetPAT80XIDELTA) settingClass.ChildNodes[6];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("IDELTA", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), idelta.Active ? "YES" : "NO", "YES", "NO", "", 0x4e4a);
-                            GenerateILimitSetting(idelta.Limit, xmlDocument, 0x4e4b);
-                            GenerateTimeSetting(idelta.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e4c);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), idelta.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_IDELTA_ACTIVE);
+                            GenerateILimitSetting(idelta.Limit, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IDELTA_LIMIT);
+                            GenerateTimeSetting(idelta.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IDELTA_TIME);
                         }
                         if (settingClass.ChildNodes[7] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.IT.SettingSetPAT80XIT it = (FentaTro.PAT80X.AutoTest.IT.SettingSetPAT80XIT) settingClass.ChildNodes[7];
+                            AutoTest.IT.SettingSetPAT80XIT it = (AutoTest.IT.SettingSetPAT80XIT) settingClass.ChildNodes[7];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("IT", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), it.Active ? "YES" : "NO", "YES", "NO", "", 0x4e4d);
-                            GenerateILimitSetting(it.Limit, PAT80XRanges.PAT80XItLimitRanges, xmlDocument, 0x4e4e);
-                            GenerateTimeSetting(it.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e4f);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), it.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_IT_ACTIVE);
+                            GenerateILimitSetting(it.Limit, PAT80XRanges.PAT80XItLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IT_LIMIT);
+                            GenerateTimeSetting(it.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IT_TIME);
                         }
                         if (settingClass.ChildNodes[8] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.IL.SettingSetPAT80XIL il = (FentaTro.PAT80X.AutoTest.IL.SettingSetPAT80XIL) settingClass.ChildNodes[8];
+                            AutoTest.IL.SettingSetPAT80XIL il = (AutoTest.IL.SettingSetPAT80XIL) settingClass.ChildNodes[8];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("IL", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), il.Active ? "YES" : "NO", "YES", "NO", "", 0x4e7e);
-                            GenerateILimitSetting(il.Limit, PAT80XRanges.PAT80XILLimitRanges, xmlDocument, 0x4e7f);
-                            GenerateTimeSetting(il.Time, PAT80XRanges.PAT80XTIME6_60Ranges, xmlDocument, 0x4e80);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), il.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_IL_ACTIVE);
+                            GenerateILimitSetting(il.Limit, PAT80XRanges.PAT80XILLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IL_LIMIT);
+                            GenerateTimeSetting(il.Time, PAT80XRanges.PAT80XTIME6_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IL_TIME);
                         }
                         if (settingClass.ChildNodes[9] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.IP.SettingSetPAT80XIP ip = (FentaTro.PAT80X.AutoTest.IP.SettingSetPAT80XIP) settingClass.ChildNodes[9];
+                            AutoTest.IP.SettingSetPAT80XIP ip = (AutoTest.IP.SettingSetPAT80XIP) settingClass.ChildNodes[9];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("IP", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), ip.Active ? "YES" : "NO", "YES", "NO", "", 0x4e81);
-                            GenerateILimitSetting(ip.Limit, PAT80XRanges.PAT80XIPLimitRanges, xmlDocument, 0x4e82);
-                            GenerateTimeSetting(ip.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e83);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), ip.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_IP_ACTIVE);
+                            GenerateILimitSetting(ip.Limit, PAT80XRanges.PAT80XIPLimitRanges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IP_LIMIT);
+                            GenerateTimeSetting(ip.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_IP_TIME);
                         }
                         if (settingClass.ChildNodes[10] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.UR.SettingSetPAT80XUR ur = (FentaTro.PAT80X.AutoTest.UR.SettingSetPAT80XUR) settingClass.ChildNodes[10];
+                            AutoTest.UR.SettingSetPAT80XUR ur = (AutoTest.UR.SettingSetPAT80XUR) settingClass.ChildNodes[10];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("UR", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), ur.Active ? "YES" : "NO", "YES", "NO", "", 0x4e84);
-                            GenerateURLimitSetting(ur.Limit, xmlDocument, 0x4e85);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), ur.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_UR_ACTIVE);
+                            GenerateURLimitSetting(ur.Limit, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_UR_LIMIT);
                         }
                         if (settingClass.ChildNodes[11] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.UP.SettingSetPAT80XUP up = (FentaTro.PAT80X.AutoTest.UP.SettingSetPAT80XUP) settingClass.ChildNodes[11];
+                            AutoTest.UP.SettingSetPAT80XUP up = (AutoTest.UP.SettingSetPAT80XUP) settingClass.ChildNodes[11];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("UP", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), up.Active ? "YES" : "NO", "YES", "NO", "", 0x4e87);
-                            GenerateUPLimitSetting(up.Limit, xmlDocument, 0x4e88);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), up.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_UP_ACTIVE);
+                            GenerateUPLimitSetting(up.Limit, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_UP_LIMIT);
                         }
                         if (settingClass.ChildNodes[12] != null)
                         {
-                            FentaTro.PAT80X.AutoTest.POWER.SettingSetPAT80XPOWER power = (FentaTro.PAT80X.AutoTest.POWER.SettingSetPAT80XPOWER) settingClass.ChildNodes[12];
+                            AutoTest.POWER.SettingSetPAT80XPOWER power = (AutoTest.POWER.SettingSetPAT80XPOWER) settingClass.ChildNodes[12];
                             xmlDocument.AddSettingSet(new TextWithSubscripts("POWER", null));
-                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), power.Active ? "YES" : "NO", "YES", "NO", "", 0x4e50);
-                            GenerateTimeSetting(power.Time, PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, 0x4e51);
+                            xmlDocument.AddSettingSetFlag(new TextWithSubscripts("Active", null), power.Active ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_AUTOTEST_POWER_ACTIVE);
+                            GenerateTimeSetting(power.Time, PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, (int)SettingID.PAT80X_AUTOTEST_POWER_TIME);
                         }
                     }
                 }
@@ -487,207 +464,207 @@ namespace FentaTro.PAT80X
 
         protected static void GenerateILimitSetting(float limit, SettingXmlDocument xmlDocument, int id)
         {
-            FentaTro.SettingsXmlModel.NumericSetting limitILabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Limit", PAT80XRanges.PAT80XILimitRanges, limit);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), limitILabelIntelliHex.BaseValue, limitILabelIntelliHex.BaseUnit, limitILabelIntelliHex.Value, limitILabelIntelliHex.Unit, limitILabelIntelliHex.BaseUnitMultiplicity, id);
+            NumericSetting limitSetting = NumericSetting.Format("Limit", PAT80XRanges.PAT80XILimitRanges, limit);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), limitSetting.BaseValue, limitSetting.BaseUnit, limitSetting.Value, limitSetting.Unit, limitSetting.BaseUnitMultiplicity, id);
         }
 
         protected static void GenerateILimitSetting(float limit, NumericSettingRangeFormat[] ranges, SettingXmlDocument xmlDocument, int id)
         {
-            FentaTro.SettingsXmlModel.NumericSetting limitILabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Limit", ranges, limit);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), limitILabelIntelliHex.BaseValue, limitILabelIntelliHex.BaseUnit, limitILabelIntelliHex.Value, limitILabelIntelliHex.Unit, limitILabelIntelliHex.BaseUnitMultiplicity, id);
+            NumericSetting limitSetting = NumericSetting.Format("Limit", ranges, limit);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), limitSetting.BaseValue, limitSetting.BaseUnit, limitSetting.Value, limitSetting.Unit, limitSetting.BaseUnitMultiplicity, id);
         }
 
-        protected static void GenerateInomSetting(FentaTro.PAT80X.Common.RPE.InomAndMethod Inom, SettingXmlDocument xmlDocument, int idCurrent, int idMethod)
+        protected static void GenerateInomSetting(InomAndMethod Inom, SettingXmlDocument xmlDocument, int idCurrent, int idMethod)
         {
             float nominalCurrentValue = 0f;
             string method = "";
             switch (Inom)
             {
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_200mA:
+                case InomAndMethod.I_200mA:
                     nominalCurrentValue = 0.2f;
                     method = "";
                     break;
 
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_10A_2p:
+                case InomAndMethod.I_10A_2p:
                     nominalCurrentValue = 10f;
                     method = "2p";
                     break;
 
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_10A_3p:
+                case InomAndMethod.I_10A_3p:
                     nominalCurrentValue = 10f;
                     method = "3p";
                     break;
 
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_10A_4p:
+                case InomAndMethod.I_10A_4p:
                     nominalCurrentValue = 10f;
                     method = "4p";
                     break;
 
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_25A_2p:
+                case InomAndMethod.I_25A_2p:
                     nominalCurrentValue = 25f;
                     method = "2p";
                     break;
 
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_25A_3p:
+                case InomAndMethod.I_25A_3p:
                     nominalCurrentValue = 25f;
                     method = "3p";
                     break;
 
-                case FentaTro.PAT80X.Common.RPE.InomAndMethod.I_25A_4p:
+                case InomAndMethod.I_25A_4p:
                     nominalCurrentValue = 25f;
                     method = "4p";
                     break;
             }
-            FentaTro.SettingsXmlModel.NumericSetting nominalCurrent = FentaTro.SettingsXmlModel.NumericSetting.Format("Inom", PAT80XRanges.PAT80XINOMRanges, nominalCurrentValue);
+            NumericSetting nominalCurrent = NumericSetting.Format("Inom", PAT80XRanges.PAT80XINOMRanges, nominalCurrentValue);
             xmlDocument.AddNumericSetting(new TextWithSubscripts("Inom", null), nominalCurrent.BaseValue, nominalCurrent.BaseUnit, nominalCurrent.Value, nominalCurrent.Unit, nominalCurrent.BaseUnitMultiplicity, idCurrent);
-            if (Inom != FentaTro.PAT80X.Common.RPE.InomAndMethod.I_200mA)
+            if (Inom != InomAndMethod.I_200mA)
             {
                 xmlDocument.AddNumericSettingFlag(new TextWithSubscripts("Method", null), method, "3p", "4p", "2p", idMethod);
             }
         }
 
-        protected static void GenerateManualSettings(Telbetor.Common.TreeNode manualSettings, SettingXmlDocument xmlDocument)
+        protected static void GenerateManualSettings(TreeNode manualSettings, SettingXmlDocument xmlDocument)
         {
             if ((manualSettings != null) && (manualSettings.ChildNodes != null))
             {
                 xmlDocument.AddClass(new TextWithSubscripts("Manual settings", null));
                 if (manualSettings.ChildNodes[0] != null)
                 {
-                    FentaTro.PAT80X.Manual.RPE.SettingSetPAT80XRPE rpe = (FentaTro.PAT80X.Manual.RPE.SettingSetPAT80XRPE) manualSettings.ChildNodes[0];
+                    Manual.RPE.SettingSetPAT80XRPE rpe = (Manual.RPE.SettingSetPAT80XRPE) manualSettings.ChildNodes[0];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("RPE", null));
-                    GenerateRLimitSetting(rpe.Limit, "", PAT80XRanges.PAT80XLowRLimitRanges, xmlDocument, 0x4e20);
-                    GenerateTimeSetting(rpe.TimeUnlimited, rpe.Time, PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, 0x4e21, 0x4e22);
-                    GenerateInomSetting(rpe.Inom, xmlDocument, 0x4e23, 0x4e24);
+                    GenerateRLimitSetting(rpe.Limit, "", PAT80XRanges.PAT80XLowRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RPE_LIMIT);
+                    GenerateTimeSetting(rpe.TimeUnlimited, rpe.Time, PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RPE_TIME, (int)SettingID.PAT80X_MANUAL_RPE_TIME_UNLIMITED);
+                    GenerateInomSetting(rpe.Inom, xmlDocument, (int)SettingID.PAT80X_MANUAL_RPE_INOM, (int)SettingID.PAT80X_MANUAL_RPE_METHOD);
                 }
                 if (manualSettings.ChildNodes[1] != null)
                 {
-                    FentaTro.PAT80X.Manual.RISO.SettingSetPAT80XRISO riso = (FentaTro.PAT80X.Manual.RISO.SettingSetPAT80XRISO) manualSettings.ChildNodes[1];
+                    Manual.RISO.SettingSetPAT80XRISO riso = (Manual.RISO.SettingSetPAT80XRISO) manualSettings.ChildNodes[1];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("RISO", null));
-                    GenerateRLimitSetting(riso.Limit, "", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e25);
-                    GenerateTimeSetting(riso.TimeUnlimited, riso.Time, PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e26, 0x4e27);
-                    GenerateUnomSetting(riso.Unom, xmlDocument, 0x4e28);
+                    GenerateRLimitSetting(riso.Limit, "", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO_LIMIT);
+                    GenerateTimeSetting(riso.TimeUnlimited, riso.Time, PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO_TIME, (int)SettingID.PAT80X_MANUAL_RISO_TIME_UNLIMITED);
+                    GenerateUnomSetting(riso.Unom, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO_UNOM);
                 }
                 if (manualSettings.ChildNodes[2] != null)
                 {
-                    FentaTro.PAT80X.Manual.RISO3x.SettingSetPAT80XRISO3x riso3x = (FentaTro.PAT80X.Manual.RISO3x.SettingSetPAT80XRISO3x) manualSettings.ChildNodes[2];
+                    Manual.RISO3x.SettingSetPAT80XRISO3x riso3x = (Manual.RISO3x.SettingSetPAT80XRISO3x) manualSettings.ChildNodes[2];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("RISO3x", null));
-                    GenerateRLimitSetting(riso3x.LimitLnPe, "LnPe", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e60);
-                    GenerateTimeSetting(riso3x.TimeLnPeUnlimited, riso3x.TimeLnPe, "LnPe", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e61, 0x4e62);
-                    GenerateRLimitSetting(riso3x.LimitLnS, "LnS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e63);
-                    GenerateTimeSetting(riso3x.TimeLnSUnlimited, riso3x.TimeLnS, "LnS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e64, 0x4e65);
-                    GenerateRLimitSetting(riso3x.LimitPeS, "PeS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e66);
-                    GenerateTimeSetting(riso3x.TimePeSUnlimited, riso3x.TimePeS, "PeS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e67, 0x4e68);
-                    GenerateUnomSetting(riso3x.Unom, xmlDocument, 0x4e69);
+                    GenerateRLimitSetting(riso3x.LimitLnPe, "LnPe", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_LNPE_LIMIT);
+                    GenerateTimeSetting(riso3x.TimeLnPeUnlimited, riso3x.TimeLnPe, "LnPe", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_LNPE_TIME, (int)SettingID.PAT80X_MANUAL_RISO3X_LNPE_TIME_UNLIMITED);
+                    GenerateRLimitSetting(riso3x.LimitLnS, "LnS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_LNS_LIMIT);
+                    GenerateTimeSetting(riso3x.TimeLnSUnlimited, riso3x.TimeLnS, "LnS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_LNS_TIME, (int)SettingID.PAT80X_MANUAL_RISO3X_LNS_TIME_UNLIMITED);
+                    GenerateRLimitSetting(riso3x.LimitPeS, "PeS", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_PES_LIMIT);
+                    GenerateTimeSetting(riso3x.TimePeSUnlimited, riso3x.TimePeS, "PeS", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_PES_TIME, (int)SettingID.PAT80X_MANUAL_RISO3X_PES_TIME_UNLIMITED);
+                    GenerateUnomSetting(riso3x.Unom, xmlDocument, (int)SettingID.PAT80X_MANUAL_RISO3X_UNOM);
                 }
                 if (manualSettings.ChildNodes[3] != null)
                 {
-                    FentaTro.PAT80X.Manual.ISUB.SettingSetPAT80XISUB isub = (FentaTro.PAT80X.Manual.ISUB.SettingSetPAT80XISUB) manualSettings.ChildNodes[3];
+                    Manual.ISUB.SettingSetPAT80XISUB isub = (Manual.ISUB.SettingSetPAT80XISUB) manualSettings.ChildNodes[3];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("ISUB", null));
-                    GenerateILimitSetting(isub.Limit, xmlDocument, 0x4e29);
-                    GenerateTimeSetting(isub.TimeUnlimited, isub.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e2a, 0x4e2b);
+                    GenerateILimitSetting(isub.Limit, xmlDocument, (int)SettingID.PAT80X_MANUAL_ISUB_LIMIT);
+                    GenerateTimeSetting(isub.TimeUnlimited, isub.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_ISUB_TIME, (int)SettingID.PAT80X_MANUAL_ISUB_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[4] != null)
                 {
-                    FentaTro.PAT80X.Manual.IPE.SettingSetPAT80XIPE ipe = (FentaTro.PAT80X.Manual.IPE.SettingSetPAT80XIPE) manualSettings.ChildNodes[4];
+                    Manual.IPE.SettingSetPAT80XIPE ipe = (Manual.IPE.SettingSetPAT80XIPE) manualSettings.ChildNodes[4];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("IPE", null));
-                    GenerateILimitSetting(ipe.Limit, xmlDocument, 0x4e2c);
-                    GenerateTimeSetting(ipe.TimeUnlimited, ipe.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e2d, 0x4e2e);
+                    GenerateILimitSetting(ipe.Limit, xmlDocument, (int)SettingID.PAT80X_MANUAL_IPE_LIMIT);
+                    GenerateTimeSetting(ipe.TimeUnlimited, ipe.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IPE_TIME, (int)SettingID.PAT80X_MANUAL_IPE_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[5] != null)
                 {
-                    FentaTro.PAT80X.Manual.IDELTA.SettingSetPAT80XIDELTA idelta = (FentaTro.PAT80X.Manual.IDELTA.SettingSetPAT80XIDELTA) manualSettings.ChildNodes[5];
+                    Manual.IDELTA.SettingSetPAT80XIDELTA idelta = (Manual.IDELTA.SettingSetPAT80XIDELTA) manualSettings.ChildNodes[5];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("IDELTA", null));
-                    GenerateILimitSetting(idelta.Limit, xmlDocument, 0x4e2f);
-                    GenerateTimeSetting(idelta.TimeUnlimited, idelta.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e30, 0x4e31);
+                    GenerateILimitSetting(idelta.Limit, xmlDocument, (int)SettingID.PAT80X_MANUAL_IDELTA_LIMIT);
+                    GenerateTimeSetting(idelta.TimeUnlimited, idelta.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IDELTA_TIME, (int)SettingID.PAT80X_MANUAL_IDELTA_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[6] != null)
                 {
-                    FentaTro.PAT80X.Manual.IT.SettingSetPAT80XIT it = (FentaTro.PAT80X.Manual.IT.SettingSetPAT80XIT) manualSettings.ChildNodes[6];
+                    Manual.IT.SettingSetPAT80XIT it = (Manual.IT.SettingSetPAT80XIT) manualSettings.ChildNodes[6];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("IT", null));
-                    GenerateILimitSetting(it.Limit, PAT80XRanges.PAT80XItLimitRanges, xmlDocument, 0x4e32);
-                    GenerateTimeSetting(it.TimeUnlimited, it.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e33, 0x4e34);
+                    GenerateILimitSetting(it.Limit, PAT80XRanges.PAT80XItLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IT_LIMIT);
+                    GenerateTimeSetting(it.TimeUnlimited, it.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IT_TIME, (int)SettingID.PAT80X_MANUAL_IT_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[7] != null)
                 {
-                    FentaTro.PAT80X.Manual.IL.SettingSetPAT80XIL il = (FentaTro.PAT80X.Manual.IL.SettingSetPAT80XIL) manualSettings.ChildNodes[7];
+                    Manual.IL.SettingSetPAT80XIL il = (Manual.IL.SettingSetPAT80XIL) manualSettings.ChildNodes[7];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("IL", null));
-                    GenerateILimitSetting(il.Limit, PAT80XRanges.PAT80XILLimitRanges, xmlDocument, 0x4e6a);
-                    GenerateTimeSetting(il.TimeUnlimited, il.Time, PAT80XRanges.PAT80XTIME6_60Ranges, xmlDocument, 0x4e6b, 0x4e6c);
+                    GenerateILimitSetting(il.Limit, PAT80XRanges.PAT80XILLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IL_LIMIT);
+                    GenerateTimeSetting(il.TimeUnlimited, il.Time, PAT80XRanges.PAT80XTIME6_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IL_TIME, (int)SettingID.PAT80X_MANUAL_IL_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[8] != null)
                 {
-                    FentaTro.PAT80X.Manual.IP.SettingSetPAT80XIP ip = (FentaTro.PAT80X.Manual.IP.SettingSetPAT80XIP) manualSettings.ChildNodes[8];
+                    Manual.IP.SettingSetPAT80XIP ip = (Manual.IP.SettingSetPAT80XIP) manualSettings.ChildNodes[8];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("IP", null));
-                    GenerateILimitSetting(ip.Limit, PAT80XRanges.PAT80XIPLimitRanges, xmlDocument, 0x4e6d);
-                    GenerateTimeSetting(ip.TimeUnlimited, ip.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e6e, 0x4e6f);
+                    GenerateILimitSetting(ip.Limit, PAT80XRanges.PAT80XIPLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IP_LIMIT);
+                    GenerateTimeSetting(ip.TimeUnlimited, ip.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IP_TIME, (int)SettingID.PAT80X_MANUAL_IP_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[9] != null)
                 {
-                    FentaTro.PAT80X.Manual.UR.SettingSetPAT80XUR ur = (FentaTro.PAT80X.Manual.UR.SettingSetPAT80XUR) manualSettings.ChildNodes[9];
+                    Manual.UR.SettingSetPAT80XUR ur = (Manual.UR.SettingSetPAT80XUR) manualSettings.ChildNodes[9];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("UR", null));
-                    GenerateURLimitSetting(ur.Limit, xmlDocument, 0x4e70);
+                    GenerateURLimitSetting(ur.Limit, xmlDocument, (int)SettingID.PAT80X_MANUAL_UR_LIMIT);
                 }
                 if (manualSettings.ChildNodes[10] != null)
                 {
-                    FentaTro.PAT80X.Manual.UP.SettingSetPAT80XUP up = (FentaTro.PAT80X.Manual.UP.SettingSetPAT80XUP) manualSettings.ChildNodes[10];
+                    Manual.UP.SettingSetPAT80XUP up = (Manual.UP.SettingSetPAT80XUP) manualSettings.ChildNodes[10];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("UP", null));
-                    GenerateUPLimitSetting(up.Limit, xmlDocument, 0x4e73);
+                    GenerateUPLimitSetting(up.Limit, xmlDocument, (int)SettingID.PAT80X_MANUAL_UP_LIMIT);
                 }
                 if (manualSettings.ChildNodes[11] != null)
                 {
-                    FentaTro.PAT80X.Manual.POWER.SettingSetPAT80XPOWER power = (FentaTro.PAT80X.Manual.POWER.SettingSetPAT80XPOWER) manualSettings.ChildNodes[11];
+                    Manual.POWER.SettingSetPAT80XPOWER power = (Manual.POWER.SettingSetPAT80XPOWER) manualSettings.ChildNodes[11];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("POWER", null));
-                    GenerateTimeSetting(power.TimeUnlimited, power.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, 0x4e35, 0x4e36);
+                    GenerateTimeSetting(power.TimeUnlimited, power.Time, PAT80XRanges.PAT80XTIME4_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_POWER_TIME, (int)SettingID.PAT80X_MANUAL_POWER_TIME_UNLIMITED);
                 }
                 if (manualSettings.ChildNodes[12] != null)
                 {
-                    FentaTro.PAT80X.Manual.IECTEST.SettingSetPAT80XIECTEST ecTest = (FentaTro.PAT80X.Manual.IECTEST.SettingSetPAT80XIECTEST) manualSettings.ChildNodes[12];
+                    Manual.IECTEST.SettingSetPAT80XIECTEST iecTest = (Manual.IECTEST.SettingSetPAT80XIECTEST) manualSettings.ChildNodes[12];
                     xmlDocument.AddSettingSet(new TextWithSubscripts("IEC", "TEST"));
-                    GenerateRLimitSetting(ecTest.Limit1, "1", PAT80XRanges.PAT80XLowRLimitRanges, xmlDocument, 0x4e37);
-                    GenerateTimeSetting(ecTest.Time1, "1", PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, 0x4e38);
-                    GenerateRLimitSetting(ecTest.Limit2, "2", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, 0x4e39);
-                    GenerateTimeSetting(ecTest.Time2, "2", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, 0x4e3a);
+                    GenerateRLimitSetting(iecTest.Limit1, "1", PAT80XRanges.PAT80XLowRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IECTEST_LIMIT1);
+                    GenerateTimeSetting(iecTest.Time1, "1", PAT80XRanges.PAT80XTIME1_60Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IECTEST_TIME1);
+                    GenerateRLimitSetting(iecTest.Limit2, "2", PAT80XRanges.PAT80XHighRLimitRanges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IECTEST_LIMIT2);
+                    GenerateTimeSetting(iecTest.Time2, "2", PAT80XRanges.PAT80XTIME4_180Ranges, xmlDocument, (int)SettingID.PAT80X_MANUAL_IECTEST_TIME2);
                 }
             }
         }
 
-        protected static void GenerateMeterConfiguration(Telbetor.Common.TreeNode meterConfiguration, SettingXmlDocument xmlDocument)
+        protected static void GenerateMeterConfiguration(TreeNode meterConfiguration, SettingXmlDocument xmlDocument)
         {
             if (meterConfiguration != null)
             {
-                FentaTro.PAT80X.MeterConfig.SettingSetPAT80XMeterConfig meterConfig = (FentaTro.PAT80X.MeterConfig.SettingSetPAT80XMeterConfig) meterConfiguration.ChildNodes[0];
+                MeterConfig.SettingSetPAT80XMeterConfig meterConfig = (MeterConfig.SettingSetPAT80XMeterConfig) meterConfiguration.ChildNodes[0];
                 xmlDocument.AddSettingSet(new TextWithSubscripts("Meter configuration", null));
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Printer", null), meterConfig.PrinterEnabled ? "Enabled" : "Disabled", "Enabled", "Disabled", "", 0x4e53);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Barcode reader", null), meterConfig.BarCodeRequired ? "Required" : "Not required", "Required", "Not required", "", 0x4e52);
-                FentaTro.SettingsXmlModel.NumericSetting iectestCurentLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("IEC Test current", PAT80XRanges.PAT80XINOMRanges, meterConfig.IECTestCurrent);
-                xmlDocument.AddNumericSetting(new TextWithSubscripts("IEC Test current", null), iectestCurentLabelIntelliHex.BaseValue, iectestCurentLabelIntelliHex.BaseUnit, iectestCurentLabelIntelliHex.Value, iectestCurentLabelIntelliHex.Unit, iectestCurentLabelIntelliHex.BaseUnitMultiplicity, 0x4e55);
-                FentaTro.SettingsXmlModel.NumericSetting unLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Un", PAT80XRanges.PAT80XUNOMRanges, meterConfig.Un);
-                xmlDocument.AddNumericSetting(new TextWithSubscripts("U", "n"), unLabelIntelliHex.BaseValue, unLabelIntelliHex.BaseUnit, unLabelIntelliHex.Value, unLabelIntelliHex.Unit, unLabelIntelliHex.BaseUnitMultiplicity, 0x4e54);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Printer", null), meterConfig.PrinterEnabled ? "Enabled" : "Disabled", "Enabled", "Disabled", "", (int)SettingID.PAT80X_CONFIGURATION_PRINTER);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Barcode reader", null), meterConfig.BarCodeRequired ? "Required" : "Not required", "Required", "Not required", "", (int)SettingID.PAT80X_CONFIGURATION_BARCODE);
+                NumericSetting iecTestCurrentSetting = NumericSetting.Format("IEC Test current", PAT80XRanges.PAT80XINOMRanges, meterConfig.IECTestCurrent);
+                xmlDocument.AddNumericSetting(new TextWithSubscripts("IEC Test current", null), iecTestCurrentSetting.BaseValue, iecTestCurrentSetting.BaseUnit, iecTestCurrentSetting.Value, iecTestCurrentSetting.Unit, iecTestCurrentSetting.BaseUnitMultiplicity, (int)SettingID.PAT80X_CONFIGURATION_I_IECTEST);
+                NumericSetting unSetting = NumericSetting.Format("Un", PAT80XRanges.PAT80XUNOMRanges, meterConfig.Un);
+                xmlDocument.AddNumericSetting(new TextWithSubscripts("U", "n"), unSetting.BaseValue, unSetting.BaseUnit, unSetting.Value, unSetting.Unit, unSetting.BaseUnitMultiplicity, (int)SettingID.PAT80X_CONFIGURATION_UN);
             }
         }
 
-        protected static void GeneratePrinterConfiguration(Telbetor.Common.TreeNode printerConfiguration, SettingXmlDocument xmlDocument)
+        protected static void GeneratePrinterConfiguration(TreeNode printerConfiguration, SettingXmlDocument xmlDocument)
         {
             if (printerConfiguration != null)
             {
-                FentaTro.PAT80X.PrinterConfig.SettingSetPAT80XPrinterConfig printerSetting = (FentaTro.PAT80X.PrinterConfig.SettingSetPAT80XPrinterConfig) printerConfiguration.ChildNodes[0];
+                PrinterConfig.SettingSetPAT80XPrinterConfig printerSetting = (PrinterConfig.SettingSetPAT80XPrinterConfig) printerConfiguration.ChildNodes[0];
                 xmlDocument.AddSettingSet(new TextWithSubscripts("Printer configuration", null));
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print global result", null), printerSetting.PrintGlobalResult ? "YES" : "NO", "YES", "NO", "", 0x4e56);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print company name", null), printerSetting.PrintCompanyName ? "YES" : "NO", "YES", "NO", "", 0x4e57);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print tel no", null), printerSetting.PrintTelNo ? "YES" : "NO", "YES", "NO", "", 0x4e58);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print test date", null), printerSetting.PrintTestDate ? "YES" : "NO", "YES", "NO", "", 0x4e59);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print barcode", null), printerSetting.PrintBarCode ? "YES" : "NO", "YES", "NO", "", 0x4e5a);
-                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print PAT serial number", null), printerSetting.PrintPATSerialNumber ? "YES" : "NO", "YES", "NO", "", 0x4e5b);
-                xmlDocument.AddTextSetting(new TextWithSubscripts("Company name line 1", null), 0, 0x1f, printerSetting.LabelCompanyName_Line_1, 0x4e5c);
-                xmlDocument.AddTextSetting(new TextWithSubscripts("Company name line 2", null), 0, 0x1f, printerSetting.LabelCompanyName_Line_2, 0x4e5d);
-                xmlDocument.AddTextSetting(new TextWithSubscripts("Tel no", null), 0, 0x1f, printerSetting.LabelTelNo, 0x4e5e);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print global result", null), printerSetting.PrintGlobalResult ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_PRINTER_GLOBAL_RESULT);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print company name", null), printerSetting.PrintCompanyName ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_PRINTER_COMPANY_NAME);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print tel no", null), printerSetting.PrintTelNo ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_PRINTER_TEL_NO);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print test date", null), printerSetting.PrintTestDate ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_PRINTER_TEST_DATE);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print barcode", null), printerSetting.PrintBarCode ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_PRINTER_BARCODE);
+                xmlDocument.AddLogicalSetting(new TextWithSubscripts("Print PAT serial number", null), printerSetting.PrintPATSerialNumber ? "YES" : "NO", "YES", "NO", "", (int)SettingID.PAT80X_PRINTER_PAT_SERIAL_NUMBER);
+                xmlDocument.AddTextSetting(new TextWithSubscripts("Company name line 1", null), 0, 0x1f, printerSetting.LabelCompanyName_Line_1, (int)SettingID.PAT80X_PRINTER_LABEL_COMPANY_NAME_LINE_1);
+                xmlDocument.AddTextSetting(new TextWithSubscripts("Company name line 2", null), 0, 0x1f, printerSetting.LabelCompanyName_Line_2, (int)SettingID.PAT80X_PRINTER_LABEL_COMPANY_NAME_LINE_2);
+                xmlDocument.AddTextSetting(new TextWithSubscripts("Tel no", null), 0, 0x1f, printerSetting.LabelTelNo, (int)SettingID.PAT80X_PRINTER_LABEL_TEL_NO);
             }
         }
 
         protected static void GenerateRLimitSetting(float limit, string suffix, NumericSettingRangeFormat[] ranges, SettingXmlDocument xmlDocument, int id)
         {
-            FentaTro.SettingsXmlModel.NumericSetting limitLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Limit" + suffix, ranges, limit);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit" + suffix, null), limitLabelIntelliHex.BaseValue, limitLabelIntelliHex.BaseUnit, limitLabelIntelliHex.Value, limitLabelIntelliHex.Unit, limitLabelIntelliHex.BaseUnitMultiplicity, id);
+            NumericSetting limitSetting = NumericSetting.Format("Limit" + suffix, ranges, limit);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit" + suffix, null), limitSetting.BaseValue, limitSetting.BaseUnit, limitSetting.Value, limitSetting.Unit, limitSetting.BaseUnitMultiplicity, id);
         }
 
         protected static void GenerateTimeSetting(byte time, NumericSettingRangeFormat[] ranges, SettingXmlDocument xmlDocument, int timeId)
@@ -697,8 +674,8 @@ namespace FentaTro.PAT80X
 
         protected static void GenerateTimeSetting(byte time, string suffix, NumericSettingRangeFormat[] ranges, SettingXmlDocument xmlDocument, int timeId)
         {
-            FentaTro.SettingsXmlModel.NumericSetting timeLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Time" + suffix, ranges, time);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Time" + suffix, null), timeLabelIntelliHex.BaseValue, timeLabelIntelliHex.BaseUnit, timeLabelIntelliHex.Value, timeLabelIntelliHex.Unit, timeLabelIntelliHex.BaseUnitMultiplicity, timeId);
+            NumericSetting timeSetting = NumericSetting.Format("Time" + suffix, ranges, time);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Time" + suffix, null), timeSetting.BaseValue, timeSetting.BaseUnit, timeSetting.Value, timeSetting.Unit, timeSetting.BaseUnitMultiplicity, timeId);
         }
 
         protected static void GenerateTimeSetting(bool unlimitedTime, byte time, NumericSettingRangeFormat[] ranges, SettingXmlDocument xmlDocument, int timeId, int timeUnlimitedId)
@@ -708,27 +685,27 @@ namespace FentaTro.PAT80X
 
         protected static void GenerateTimeSetting(bool unlimitedTime, byte time, string suffix, NumericSettingRangeFormat[] ranges, SettingXmlDocument xmlDocument, int timeId, int timeUnlimitedId)
         {
-            FentaTro.SettingsXmlModel.NumericSetting timeLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Time" + suffix, ranges, time);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Time" + suffix, null), timeLabelIntelliHex.BaseValue, timeLabelIntelliHex.BaseUnit, timeLabelIntelliHex.Value, timeLabelIntelliHex.Unit, timeLabelIntelliHex.BaseUnitMultiplicity, timeId);
+            NumericSetting timeSetting = NumericSetting.Format("Time" + suffix, ranges, time);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Time" + suffix, null), timeSetting.BaseValue, timeSetting.BaseUnit, timeSetting.Value, timeSetting.Unit, timeSetting.BaseUnitMultiplicity, timeId);
             xmlDocument.AddNumericSettingFlag(new TextWithSubscripts("Time unlimited" + suffix, null), unlimitedTime ? "YES" : "NO", "YES", "NO", "", timeUnlimitedId);
         }
 
-        protected static void GenerateUnomSetting(float Unom, SettingXmlDocument xmlDocument, int id)
+        protected static void GenerateUnomSetting(float unom, SettingXmlDocument xmlDocument, int id)
         {
-            FentaTro.SettingsXmlModel.NumericSetting uRlimitLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Unom", PAT80XRanges.PAT80XUNOMRanges, Unom);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Unom", null), uRlimitLabelIntelliHex.BaseValue, uRlimitLabelIntelliHex.BaseUnit, uRlimitLabelIntelliHex.Value, uRlimitLabelIntelliHex.Unit, uRlimitLabelIntelliHex.BaseUnitMultiplicity, id);
+            NumericSetting unomSetting = NumericSetting.Format("Unom", PAT80XRanges.PAT80XUNOMRanges, unom);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Unom", null), unomSetting.BaseValue, unomSetting.BaseUnit, unomSetting.Value, unomSetting.Unit, unomSetting.BaseUnitMultiplicity, id);
         }
 
         protected static void GenerateUPLimitSetting(float limit, SettingXmlDocument xmlDocument, int id)
         {
-            FentaTro.SettingsXmlModel.NumericSetting uPLimitLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Limit", PAT80XRanges.PAT80XUPLimitRanges, limit);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), uPLimitLabelIntelliHex.BaseValue, uPLimitLabelIntelliHex.BaseUnit, uPLimitLabelIntelliHex.Value, uPLimitLabelIntelliHex.Unit, uPLimitLabelIntelliHex.BaseUnitMultiplicity, id);
+            NumericSetting limitSetting = NumericSetting.Format("Limit", PAT80XRanges.PAT80XUPLimitRanges, limit);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), limitSetting.BaseValue, limitSetting.BaseUnit, limitSetting.Value, limitSetting.Unit, limitSetting.BaseUnitMultiplicity, id);
         }
 
         protected static void GenerateURLimitSetting(float limit, SettingXmlDocument xmlDocument, int id)
         {
-            FentaTro.SettingsXmlModel.NumericSetting uRlimitLabelIntelliHex = FentaTro.SettingsXmlModel.NumericSetting.Format("Limit", PAT80XRanges.PAT80XURLimitRanges, limit);
-            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), uRlimitLabelIntelliHex.BaseValue, uRlimitLabelIntelliHex.BaseUnit, uRlimitLabelIntelliHex.Value, uRlimitLabelIntelliHex.Unit, uRlimitLabelIntelliHex.BaseUnitMultiplicity, id);
+            NumericSetting limitSetting = NumericSetting.Format("Limit", PAT80XRanges.PAT80XURLimitRanges, limit);
+            xmlDocument.AddNumericSetting(new TextWithSubscripts("Limit", null), limitSetting.BaseValue, limitSetting.BaseUnit, limitSetting.Value, limitSetting.Unit, limitSetting.BaseUnitMultiplicity, id);
         }
     }
 }
