@@ -160,35 +160,35 @@ namespace FentaTro.PAT80X.AutoTest
 
 		public ITreeNode FetchSettings()
 		{
-			TreeNode[] array = new TreeNode[20];
+			TreeNode[] sequences = new TreeNode[20];
 			for (int i = 0; i < 20; i++)
 			{
 				byte[] data = ReadSequenceSettingsData(i + 1);
 				if (data != null && data.Length != 1)
 				{
-					TreeNode[] array2 = new TreeNode[3];
+					TreeNode[] settingClasses = new TreeNode[3];
 					for (int j = 0; j < 3; j++)
 					{
 						ActivableTreeNode[] classSets = null;
-						byte[] array3 = new byte[CLASS_SETTINGS_SIZE];
-						Array.Copy(data, CLASS_I_DATA_OFFSET + j * CLASS_SETTINGS_SIZE, array3, 0, CLASS_SETTINGS_SIZE);
-						byte[] array4 = new byte[2];
+						byte[] classData = new byte[CLASS_SETTINGS_SIZE];
+						Array.Copy(data, CLASS_I_DATA_OFFSET + j * CLASS_SETTINGS_SIZE, classData, 0, CLASS_SETTINGS_SIZE);
+						byte[] classContentFlags = new byte[2];
 						int sourceIndex = CLASS_CONTENT_FLAGS_OFFSET + j * CLASS_CONTENT_FLAGS_SIZE;
-						Array.Copy(data, sourceIndex, array4, 0, CLASS_CONTENT_FLAGS_SIZE);
-						classSets = GetClassSets(array3, BitConverter.ToUInt16(array4, 0));
-						array2[j] = new TreeNode(classSets, "Class " + (j + 1));
+						Array.Copy(data, sourceIndex, classContentFlags, 0, CLASS_CONTENT_FLAGS_SIZE);
+						classSets = GetClassSets(classData, BitConverter.ToUInt16(classContentFlags, 0));
+						settingClasses[j] = new TreeNode(classSets, "Class " + (j + 1));
 					}
-					array[i] = new TreeNode(array2, "Sequence " + (i + 1));
+					sequences[i] = new TreeNode(settingClasses, "Sequence " + (i + 1));
 					continue;
 				}
 				return null;
 			}
-			return new TreeNode(array, "AutoTest settings");
+			return new TreeNode(sequences, "AutoTest settings");
 		}
 
 		protected ActivableTreeNode[] GetClassSets(byte[] data, ushort classContentFlags)
 		{
-			ActivableTreeNode[] array = new ActivableTreeNode[m_ClassSettingSetType.Length];
+			ActivableTreeNode[] classSets = new ActivableTreeNode[m_ClassSettingSetType.Length];
 			if (data != null)
 			{
 				if (data.Length == 1)
@@ -204,20 +204,20 @@ namespace FentaTro.PAT80X.AutoTest
 					ConstructorInfo constructor = m_ClassSettingSetType[i].GetConstructor(Type.EmptyTypes);
 					try
 					{
-						array[i] = (ActivableTreeNode)constructor.Invoke(null);
+						classSets[i] = (ActivableTreeNode)constructor.Invoke(null);
 					}
 					catch (Exception)
 					{
 					}
-					int num = m_SettingSetSize[i];
-					int num2 = m_SettingSetOffset[i];
-					if (num > 0)
+					int settingSetSize = m_SettingSetSize[i];
+					int settingSetOffset = m_SettingSetOffset[i];
+					if (settingSetSize > 0)
 					{
-						byte[] array2 = new byte[num];
-						Array.Copy(data, num2, array2, 0, num);
+						byte[] settingSetData = new byte[settingSetSize];
+						Array.Copy(data, settingSetOffset, settingSetData, 0, settingSetSize);
 						try
 						{
-							((IByteSerializer)m_ClassSettingSetSerializerType[i].GetConstructor(new Type[1] { m_ClassSettingSetType[i] }).Invoke(new object[1] { array[i] })).Deserialize(array2);
+							((IByteSerializer)m_ClassSettingSetSerializerType[i].GetConstructor(new Type[1] { m_ClassSettingSetType[i] }).Invoke(new object[1] { classSets[i] })).Deserialize(settingSetData);
 						}
 						catch (Exception)
 						{
@@ -225,103 +225,103 @@ namespace FentaTro.PAT80X.AutoTest
 					}
 					if ((classContentFlags & m_ActivityFlagMasks[i]) > 0)
 					{
-						array[i].Active = true;
+						classSets[i].Active = true;
 					}
 					else
 					{
-						array[i].Active = false;
+						classSets[i].Active = false;
 					}
 				}
 			}
-			return array;
+			return classSets;
 		}
 
 		public bool StoreSettings(ITreeNode tree)
 		{
 			if (((TreeNode)tree).Name == "AutoTest settings")
 			{
-				int num = 0;
+				int sequenceIndex = 0;
 				foreach (ITreeNode childNode in tree.ChildNodes)
 				{
 					if (childNode.ChildNodes == null)
 					{
 						continue;
 					}
-					List<byte> list = new List<byte>();
-					byte b = 0;
-					byte[] array = new byte[3];
-					ushort[] array2 = new ushort[3];
+					List<byte> sequenceData = new List<byte>();
+					byte classesWithContent = 0;
+					byte[] classContentFlags = new byte[3];
+					ushort[] pat806ClassContentFlags = new ushort[3];
 					for (int i = 0; i < 3; i++)
 					{
 						if (i >= childNode.ChildNodes.Length || childNode.ChildNodes[i] == null)
 						{
-							list.AddRange(new byte[CLASS_SETTINGS_SIZE]);
+							sequenceData.AddRange(new byte[CLASS_SETTINGS_SIZE]);
 							continue;
 						}
-						ITreeNode iTreeNode = childNode.ChildNodes[i];
-						List<byte> list2 = new List<byte>();
+						ITreeNode settingClass = childNode.ChildNodes[i];
+						List<byte> classData = new List<byte>();
 						for (int j = 0; j < m_ClassSettingSetType.Length; j++)
 						{
-							if (j >= iTreeNode.ChildNodes.Length || iTreeNode.ChildNodes[j] == null)
+							if (j >= settingClass.ChildNodes.Length || settingClass.ChildNodes[j] == null)
 							{
 								if (m_SettingSetSize[j] > 0)
 								{
-									list2.AddRange(new byte[m_SettingSetSize[j]]);
+									classData.AddRange(new byte[m_SettingSetSize[j]]);
 								}
 								continue;
 							}
-							TreeNode treeNode = (TreeNode)iTreeNode.ChildNodes[j];
+							TreeNode settingSet = (TreeNode)settingClass.ChildNodes[j];
 							if (m_SettingSetSize[j] > 0)
 							{
 								ConstructorInfo constructor = m_ClassSettingSetSerializerType[j].GetConstructor(new Type[1] { m_ClassSettingSetType[j] });
-								list2.AddRange(((IByteSerializer)constructor.Invoke(new object[1] { treeNode })).Serialize());
+								classData.AddRange(((IByteSerializer)constructor.Invoke(new object[1] { settingSet })).Serialize());
 							}
-							if (((ActivableTreeNode)(object)treeNode).Active)
+							if (((ActivableTreeNode)settingSet).Active)
 							{
 								if (m_DevicePAT806)
 								{
-									array2[i] |= m_ActivityFlagMasks[j];
+									pat806ClassContentFlags[i] |= m_ActivityFlagMasks[j];
 								}
 								else
 								{
-									array[i] |= (byte)m_ActivityFlagMasks[j];
+									classContentFlags[i] |= (byte)m_ActivityFlagMasks[j];
 								}
 							}
 						}
-						list.AddRange(Crc.Add(list2.ToArray()));
+						sequenceData.AddRange(Crc.Add(classData.ToArray()));
 						if (m_DevicePAT806)
 						{
-							if (array2[i] > 0)
+							if (pat806ClassContentFlags[i] > 0)
 							{
-								b |= (byte)(1 << i);
+								classesWithContent |= (byte)(1 << i);
 							}
 						}
-						else if (array[i] > 0)
+						else if (classContentFlags[i] > 0)
 						{
-							b |= (byte)(1 << i);
+							classesWithContent |= (byte)(1 << i);
 						}
 					}
-					list.Insert(0, b);
+					sequenceData.Insert(0, classesWithContent);
 					if (m_DevicePAT806)
 					{
-						list.Insert(1, 0);
-						byte[] bytes = BitConverter.GetBytes(array2[0]);
-						list.InsertRange(2, bytes);
-						bytes = BitConverter.GetBytes(array2[1]);
-						list.InsertRange(4, bytes);
-						bytes = BitConverter.GetBytes(array2[2]);
-						list.InsertRange(6, bytes);
+						sequenceData.Insert(1, 0);
+						byte[] flags = BitConverter.GetBytes(pat806ClassContentFlags[0]);
+						sequenceData.InsertRange(2, flags);
+						flags = BitConverter.GetBytes(pat806ClassContentFlags[1]);
+						sequenceData.InsertRange(4, flags);
+						flags = BitConverter.GetBytes(pat806ClassContentFlags[2]);
+						sequenceData.InsertRange(6, flags);
 					}
 					else
 					{
-						list.InsertRange(1, array);
+						sequenceData.InsertRange(1, classContentFlags);
 					}
-					if (list.Count == SEQUENCE_SETTINGS_SIZE - 1)
+					if (sequenceData.Count == SEQUENCE_SETTINGS_SIZE - 1)
 					{
-						byte[] array3 = WriteSequenceSettingsData(num + 1, list.ToArray());
-						if (array3 != null && array3[0] != 33)
+						byte[] answer = WriteSequenceSettingsData(sequenceIndex + 1, sequenceData.ToArray());
+						if (answer != null && answer[0] != 33)
 						{
-							num++;
+							sequenceIndex++;
 							continue;
 						}
 						return false;
@@ -337,7 +337,7 @@ namespace FentaTro.PAT80X.AutoTest
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			BinaryWriter binaryWriter = new BinaryWriter(memoryStream);
-			binaryWriter.Write((byte)81);
+			binaryWriter.Write((byte)'Q');
 			binaryWriter.Write((byte)sequenceNumber);
 			byte[] data = memoryStream.ToArray();
 			return m_Query(m_SerialPort, Crc.Add(data), new int[2]
@@ -351,11 +351,11 @@ namespace FentaTro.PAT80X.AutoTest
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			BinaryWriter binaryWriter = new BinaryWriter(memoryStream);
-			binaryWriter.Write((byte)113);
+			binaryWriter.Write((byte)'q');
 			binaryWriter.Write((byte)sequenceNumber);
 			binaryWriter.Write(data);
-			byte[] data2 = memoryStream.ToArray();
-			return m_Query(m_SerialPort, Crc.Add(data2), new int[1] { 3 }, true);
+			byte[] commandData = memoryStream.ToArray();
+			return m_Query(m_SerialPort, Crc.Add(commandData), new int[1] { 3 }, true);
 		}
 
 		protected void Init()
@@ -422,8 +422,7 @@ namespace FentaTro.PAT80X.AutoTest
 				POWER_SETTING_SET_OFFSET = IT_SETTING_SET_OFFSET + IT_SETTING_SET_SIZE;
 				RISO3x_SETTING_SET_OFFSET = (IL_SETTING_SET_OFFSET = (UR_SETTING_SET_OFFSET = (UP_SETTING_SET_OFFSET = 0)));
 			}
-			SettingFetcherStorerPAT80XAutoTest settingFetcherStorerPAT80XAutoTest = this;
-			settingFetcherStorerPAT80XAutoTest.m_SettingSetSize = new int[13]
+			m_SettingSetSize = new int[13]
 			{
 				RLN_SETTING_SET_SIZE,
 				RPE_SETTING_SET_SIZE,
@@ -439,8 +438,7 @@ namespace FentaTro.PAT80X.AutoTest
 				UP_SETTING_SET_SIZE,
 				POWER_SETTING_SET_SIZE
 			};
-			SettingFetcherStorerPAT80XAutoTest settingFetcherStorerPAT80XAutoTest2 = this;
-			settingFetcherStorerPAT80XAutoTest2.m_SettingSetOffset = new int[13]
+			m_SettingSetOffset = new int[13]
 			{
 				RLN_SETTING_SET_OFFSET,
 				RPE_SETTING_SET_OFFSET,
