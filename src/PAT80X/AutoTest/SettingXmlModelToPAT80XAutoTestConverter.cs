@@ -9,86 +9,82 @@ namespace FentaTro.PAT80X.AutoTest
 		{
 			if (settingSequenceSet != null && settingSequenceSet.Name == "AutoTest settings")
 			{
-				int num = 0;
-				TreeNode treeNode = new TreeNode(null, "AutoTest settings");
-				SettingSequence[] settingSequences = settingSequenceSet.SettingSequences;
-				foreach (SettingSequence settingSequence in settingSequences)
+				int sequenceIndex = 0;
+				TreeNode autoTestSettings = new TreeNode(null, "AutoTest settings");
+				foreach (SettingSequence settingSequence in settingSequenceSet.SettingSequences)
 				{
-					TreeNode treeNode2 = new TreeNode(null, settingSequence.Name);
+					TreeNode sequenceNode = new TreeNode(null, settingSequence.Name);
 					if (settingSequence.SettingClasses != null)
 					{
-						int num2 = 0;
-						SettingClass[] settingClasses = settingSequence.SettingClasses;
-						foreach (SettingClass settingClass in settingClasses)
+						int classIndex = 0;
+						foreach (SettingClass settingClass in settingSequence.SettingClasses)
 						{
 							if (settingClass == null || settingClass.SettingSets == null)
 							{
 								continue;
 							}
-							TreeNode treeNode3 = new TreeNode(null, settingClass.Name);
-							int num3 = 0;
-							SettingSet[] settingSets = settingClass.SettingSets;
-							foreach (SettingSet settingSet in settingSets)
+							TreeNode classNode = new TreeNode(null, settingClass.Name);
+							int settingSetIndex = 0;
+							foreach (SettingSet settingSet in settingClass.SettingSets)
 							{
 								if (settingSet == null)
 								{
 									continue;
 								}
 								ActivableTreeNode activableTreeNode = null;
-								string name;
-								switch (name = settingSet.Name)
+								switch (settingSet.Name)
 								{
 								case "RLN":
-									activableTreeNode = (ActivableTreeNode)(object)RLN.SettingXmlModelToPAT80XAutoTestRLNConverter.ConvertXmlModelToAutoTestRLNSettings(settingSet);
-									num3 = 0;
+									activableTreeNode = (ActivableTreeNode)RLN.SettingXmlModelToPAT80XAutoTestRLNConverter.ConvertXmlModelToAutoTestRLNSettings(settingSet);
+									settingSetIndex = 0;
 									break;
 								case "RPE":
-									activableTreeNode = (ActivableTreeNode)(object)RPE.SettingXmlModelToPAT80XAutoTestRPEConverter.ConvertXmlModelToAutoTestRPESettings(settingSet);
-									num3 = 1;
+									activableTreeNode = (ActivableTreeNode)RPE.SettingXmlModelToPAT80XAutoTestRPEConverter.ConvertXmlModelToAutoTestRPESettings(settingSet);
+									settingSetIndex = 1;
 									break;
 								case "RISO":
-									activableTreeNode = (ActivableTreeNode)(object)RISO.SettingXmlModelToPAT80XAutoTestRISOConverter.ConvertXmlModelToAutoTestRISOSettings(settingSet);
-									num3 = 2;
+									activableTreeNode = (ActivableTreeNode)RISO.SettingXmlModelToPAT80XAutoTestRISOConverter.ConvertXmlModelToAutoTestRISOSettings(settingSet);
+									settingSetIndex = 2;
 									break;
 								case "RISO3x":
-									activableTreeNode = (ActivableTreeNode)(object)RISO3x.SettingXmlModelToPAT80XAutoTestRISO3xConverter.ConvertXmlModelToAutoTestRISO3xSettings(settingSet);
-									num3 = 3;
+									activableTreeNode = (ActivableTreeNode)RISO3x.SettingXmlModelToPAT80XAutoTestRISO3xConverter.ConvertXmlModelToAutoTestRISO3xSettings(settingSet);
+									settingSetIndex = 3;
 									break;
 								case "ISUB":
-									activableTreeNode = (ActivableTreeNode)(object)ISUB.SettingXmlModelToPAT80XAutoTestISUBConverter.ConvertXmlModelToAutoTestISUBSettings(settingSet);
-									num3 = 4;
+									activableTreeNode = (ActivableTreeNode)ISUB.SettingXmlModelToPAT80XAutoTestISUBConverter.ConvertXmlModelToAutoTestISUBSettings(settingSet);
+									settingSetIndex = 4;
 									break;
 								case "IPE":
-									activableTreeNode = (ActivableTreeNode)(object)IPE.SettingXmlModelToPAT80XAutoTestIPEConverter.ConvertXmlModelToAutoTestIPESettings(settingSet);
-									num3 = 5;
+									activableTreeNode = (ActivableTreeNode)IPE.SettingXmlModelToPAT80XAutoTestIPEConverter.ConvertXmlModelToAutoTestIPESettings(settingSet);
+									settingSetIndex = 5;
 									break;
 								case "IDELTA":
-									activableTreeNode = (ActivableTreeNode)(object)IDELTA.SettingXmlModelToPAT80XAutoTestIDELTAConverter.ConvertXmlModelToAutoTestIDELTASettings(settingSet);
-									num3 = 6;
+									activableTreeNode = (ActivableTreeNode)IDELTA.SettingXmlModelToPAT80XAutoTestIDELTAConverter.ConvertXmlModelToAutoTestIDELTASettings(settingSet);
+									settingSetIndex = 6;
 									break;
 								case "IT":
-									activableTreeNode = (ActivableTreeNode)(object)IT.SettingXmlModelToPAT80XAutoTestITConverter.ConvertXmlModelToAutoTestITSettings(settingSet);
-									num3 = 7;
+									activableTreeNode = (ActivableTreeNode)IT.SettingXmlModelToPAT80XAutoTestITConverter.ConvertXmlModelToAutoTestITSettings(settingSet);
+									settingSetIndex = 7;
 									break;
 								case "IL":
-									activableTreeNode = (ActivableTreeNode)(object)IL.SettingXmlModelToPAT80XAutoTestILConverter.ConvertXmlModelToAutoTestILSettings(settingSet);
-									num3 = 8;
+									activableTreeNode = (ActivableTreeNode)IL.SettingXmlModelToPAT80XAutoTestILConverter.ConvertXmlModelToAutoTestILSettings(settingSet);
+									settingSetIndex = 8;
 									break;
 								case "IP":
-									activableTreeNode = (ActivableTreeNode)(object)IP.SettingXmlModelToPAT80XAutoTestIPConverter.ConvertXmlModelToAutoTestIPSettings(settingSet);
-									num3 = 9;
+									activableTreeNode = (ActivableTreeNode)IP.SettingXmlModelToPAT80XAutoTestIPConverter.ConvertXmlModelToAutoTestIPSettings(settingSet);
+									settingSetIndex = 9;
 									break;
 								case "UR":
-									activableTreeNode = (ActivableTreeNode)(object)UR.SettingXmlModelToPAT80XAutoTestURConverter.ConvertXmlModelToAutoTestURSettings(settingSet);
-									num3 = 10;
+									activableTreeNode = (ActivableTreeNode)UR.SettingXmlModelToPAT80XAutoTestURConverter.ConvertXmlModelToAutoTestURSettings(settingSet);
+									settingSetIndex = 10;
 									break;
 								case "UP":
-									activableTreeNode = (ActivableTreeNode)(object)UP.SettingXmlModelToPAT80XAutoTestUPConverter.ConvertXmlModelToAutoTestUPSettings(settingSet);
-									num3 = 11;
+									activableTreeNode = (ActivableTreeNode)UP.SettingXmlModelToPAT80XAutoTestUPConverter.ConvertXmlModelToAutoTestUPSettings(settingSet);
+									settingSetIndex = 11;
 									break;
 								case "POWER":
-									activableTreeNode = (ActivableTreeNode)(object)POWER.SettingXmlModelToPAT80XAutoTestPOWERConverter.ConvertXmlModelToAutoTestPOWERSettings(settingSet);
-									num3 = 12;
+									activableTreeNode = (ActivableTreeNode)POWER.SettingXmlModelToPAT80XAutoTestPOWERConverter.ConvertXmlModelToAutoTestPOWERSettings(settingSet);
+									settingSetIndex = 12;
 									break;
 								}
 								if (activableTreeNode != null)
@@ -97,17 +93,17 @@ namespace FentaTro.PAT80X.AutoTest
 									{
 										activableTreeNode.Active = settingSet.Flag.Value == settingSet.Flag.TrueValue;
 									}
-									treeNode3.SetChild(num3, activableTreeNode);
+									classNode.SetChild(settingSetIndex, activableTreeNode);
 								}
 							}
-							treeNode2.SetChild(num2, treeNode3);
-							num2++;
+							sequenceNode.SetChild(classIndex, classNode);
+							classIndex++;
 						}
 					}
-					treeNode.SetChild(num, treeNode2);
-					num++;
+					autoTestSettings.SetChild(sequenceIndex, sequenceNode);
+					sequenceIndex++;
 				}
-				return treeNode;
+				return autoTestSettings;
 			}
 			return null;
 		}
