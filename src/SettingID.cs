@@ -2,7 +2,7 @@ namespace FentaTro
 {
     internal enum SettingID
     {
-        #region SeetingI_PAT80x
+        #region SettingID_PAT80x
         PAT80X_MANUAL_RPE_LIMIT = 20000,
         PAT80X_MANUAL_RPE_TIME = 20001,
         PAT80X_MANUAL_RPE_TIME_UNLIMITED = 20002,
@@ -66,7 +66,7 @@ namespace FentaTro
         PAT80X_PRINTER_LABEL_COMPANY_NAME_LINE_1 = 20060,
         PAT80X_PRINTER_LABEL_COMPANY_NAME_LINE_2 = 20061,
         PAT80X_PRINTER_LABEL_TEL_NO = 20062,
-        #endregion SeetingI_PAT80x
+        #endregion SettingID_PAT80x
 
         PAT80X_AUTOTEST_RLN_ACTIVE = 20063,
 

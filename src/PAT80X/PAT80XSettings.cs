@@ -289,7 +289,7 @@ namespace FentaTro.PAT80X.Manual.IPE
         public SettingSetSerializerPAT80XIPE(SettingSetPAT80XIPE settingSet)
             : base(settingSet)
         {
-            m_LimitSerializationMultiplier = (float)0.00001;
+            m_LimitSerializationMultiplier = 0.00001F;
 
             m_LimitDefaultValue = settingSet.LimitMin;
         }
@@ -392,7 +392,7 @@ namespace FentaTro.PAT80X.Manual.IP
         public SettingSetSerializerPAT80XIP(SettingSetPAT80XIP settingSet)
             : base(settingSet)
         {
-            m_LimitSerializationMultiplier = (float)0.0001;
+            m_LimitSerializationMultiplier = 0.0001F;
 
             m_LimitDefaultValue = settingSet.LimitMin;
         }
@@ -523,7 +523,7 @@ namespace FentaTro.PAT80X.Manual.ISUB
         public SettingSetSerializerPAT80XISUB(SettingSetPAT80XISUB settingSet)
             : base(settingSet)
         {
-            m_LimitSerializationMultiplier = (float)0.00001;
+            m_LimitSerializationMultiplier = 0.00001F;
 
             m_LimitDefaultValue = settingSet.LimitMin;
         }
@@ -604,7 +604,7 @@ namespace FentaTro.PAT80X.Manual.IT
         public SettingSetSerializerPAT80XIT(SettingSetPAT80XIT settingSet)
             : base(settingSet)
         {
-            m_LimitSerializationMultiplier = (float)0.00001;
+            m_LimitSerializationMultiplier = 0.00001F;
 
             m_LimitDefaultValue = settingSet.LimitMin;
         }

@@ -42,7 +42,7 @@ namespace FentaTro.PAT80X.MeterConfig
             BinaryWriter l_commandDataWriter = new BinaryWriter(l_commandDataStream);
 
             // Read command
-            l_commandDataWriter.Write((byte)71);
+            l_commandDataWriter.Write((byte)'G');
 
             byte[] l_commandData = l_commandDataStream.ToArray();
 

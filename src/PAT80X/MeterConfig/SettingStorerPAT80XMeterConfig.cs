@@ -45,7 +45,7 @@ namespace FentaTro.PAT80X.MeterConfig
             BinaryWriter l_commandDataWriter = new BinaryWriter(l_commandDataStream);
 
             // Write command
-            l_commandDataWriter.Write((byte)103);
+            l_commandDataWriter.Write((byte)'g');
 
             // configuration byte
             l_commandDataWriter.Write(data);

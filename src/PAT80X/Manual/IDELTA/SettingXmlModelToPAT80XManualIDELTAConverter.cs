@@ -10,22 +10,17 @@ namespace FentaTro.PAT80X.Manual.IDELTA
 			if (settingSet != null && settingSet.Name == "IDELTA")
 			{
 				SettingSetPAT80XIDELTA settingSetPAT80XIDELTA = new SettingSetPAT80XIDELTA();
-				NumericSetting[] numericSettings = settingSet.NumericSettings;
-				foreach (NumericSetting numericSetting in numericSettings)
+				foreach (NumericSetting numericSetting in settingSet.NumericSettings)
 				{
-					string name;
-					if ((name = numericSetting.Name) != null)
+					switch (numericSetting.Name)
 					{
-						switch (name)
-						{
-						case "Limit":
-							settingSetPAT80XIDELTA.Limit = numericSetting.BaseValue;
-							continue;
-						case "Time":
-							settingSetPAT80XIDELTA.Time = (byte)numericSetting.BaseValue;
-							settingSetPAT80XIDELTA.TimeUnlimited = numericSetting.Flag.Value == numericSetting.Flag.TrueValue;
-							continue;
-						}
+					case "Limit":
+						settingSetPAT80XIDELTA.Limit = numericSetting.BaseValue;
+						continue;
+					case "Time":
+						settingSetPAT80XIDELTA.Time = (byte)numericSetting.BaseValue;
+						settingSetPAT80XIDELTA.TimeUnlimited = numericSetting.Flag.Value == numericSetting.Flag.TrueValue;
+						continue;
 					}
 					throw new ArgumentOutOfRangeException("Bad manual IDELTA numeric setting name! -> " + numericSetting.Name);
 				}
