@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using FentaTro.SettingsXmlModel;
 using System.Xml;
-using System.Globalization;
 
 namespace FentaTro.PAT80X
 {
@@ -19,23 +18,21 @@ namespace FentaTro.PAT80X
             NumericSetting newNumericSetting = null;
             TextSetting newTextSetting = null;
             SettingSet newSettingSet = null;
-            SettingClass newSettingCalss = null;
+            SettingClass newSettingClass = null;
             SettingSequence newSettingSequence = null;
             SettingSequenceSet newSettingSequenceSet = null;
 
             StringReader sr = new StringReader(SettingXmlDocument.GenerateSchema());
-            System.Xml.XmlReaderSettings settings = new XmlReaderSettings();
+            XmlReaderSettings settings = new XmlReaderSettings();
             settings.Schemas.Add(null, XmlReader.Create(sr));
             settings.ValidationType = ValidationType.Schema;
             settings.IgnoreComments = true;
             settings.IgnoreWhitespace = true;
             settings.IgnoreProcessingInstructions = true;
-            System.Xml.XmlReader reader = System.Xml.XmlReader.Create(xmlFilePath, settings);
+            XmlReader reader = XmlReader.Create(xmlFilePath, settings);
 
             bool NoReadNeeded = false;
             string tempText;
-            NumberFormatInfo nfi = new NumberFormatInfo();
-            nfi.NumberDecimalSeparator = ".";
 
             while (NoReadNeeded || reader.Read())
             {
@@ -77,10 +74,10 @@ namespace FentaTro.PAT80X
                             }
                         case "settingClass":
                             {
-                                newSettingCalss = new SettingClass();
+                                newSettingClass = new SettingClass();
                                 reader.ReadToDescendant("name");
                                 tempText = reader.ReadInnerXml().Replace(" xmlns=\"" + reader.NamespaceURI + "\"", "");
-                                newSettingCalss.Name = tempText.Replace("<sub>", "").Replace("</sub>", "");
+                                newSettingClass.Name = tempText.Replace("<sub>", "").Replace("</sub>", "");
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     NoReadNeeded = true;
@@ -199,12 +196,12 @@ namespace FentaTro.PAT80X
                             }
                         case "settingClass":
                             {
-                                if (newSettingCalss.Name == "Manual settings")
+                                if (newSettingClass.Name == "Manual settings")
                                 {
-                                    ManualSettings = newSettingCalss;
+                                    ManualSettings = newSettingClass;
                                     break;
                                 }
-                                newSettingSequence.AddSettingCass(newSettingCalss);
+                                newSettingSequence.AddSettingCass(newSettingClass);
                                 break;
                             }
                         case "settingSet":
@@ -219,7 +216,7 @@ namespace FentaTro.PAT80X
                                     MeterConfiguration = newSettingSet;
                                     break;
                                 }
-                                newSettingCalss.AddSettingSet(newSettingSet);
+                                newSettingClass.AddSettingSet(newSettingSet);
                                 break;
                             }
                         case "logicalSetting":

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Xml;
 using FentaTro.SettingsXmlModel;
-using System.Resources;
-using System.Globalization;
 
 namespace FentaTro.Fullwypas.MIC10k1
 {
@@ -28,7 +26,7 @@ namespace FentaTro.Fullwypas.MIC10k1
             //ustawienia parsera XML
             XmlReaderSettings xmlSettings = new XmlReaderSettings();
             //walidacja wg schematu, treść schematu dostarczana w SettingXmlDocument.GenerateSchema() zwracającej plik schematu w postaci tekstu
-            xmlSettings.Schemas.Add((string)null, XmlReader.Create(new StringReader(SettingXmlDocument.GenerateSchema())));
+            xmlSettings.Schemas.Add(null, XmlReader.Create(new StringReader(SettingXmlDocument.GenerateSchema())));
             xmlSettings.ValidationType = ValidationType.Schema;
             //reszta parametrów domyślnych wartości
             xmlSettings.IgnoreComments = true;
@@ -40,8 +38,6 @@ namespace FentaTro.Fullwypas.MIC10k1
             //inaczej dlatego istnieje FlagaMacha2k.
             bool FlagaMacha2k = false;
             string retValue;
-            System.Globalization.NumberFormatInfo provider = new System.Globalization.NumberFormatInfo();
-            provider.NumberDecimalSeparator = ".";
             while (FlagaMacha2k || xmlReader.Read())
             {
                 FlagaMacha2k = false;

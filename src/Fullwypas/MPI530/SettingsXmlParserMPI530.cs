@@ -1,7 +1,6 @@
 namespace FentaTro.Fullwypas.MPI530
 {
     using System;
-    using System.Globalization;
     using System.Xml;
     using System.IO;
     using FentaTro.SettingsXmlModel;
@@ -12,10 +11,10 @@ namespace FentaTro.Fullwypas.MPI530
         {
             ObjectDescriptions = null;
             MeasurementPointDescriptions = null;
-            LogicalSetting LogSetting = null;
-            NumericSetting NumSetting = null;
-            TextSetting TextTetting = null;
-            SettingSet SetSetting = null;
+            LogicalSetting logicalSetting = null;
+            NumericSetting numericSetting = null;
+            TextSetting textSetting = null;
+            SettingSet currentSettingSet = null;
             
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.Schemas.Add(null, XmlReader.Create(new StringReader(SettingXmlDocument.GenerateSchema())));
@@ -28,8 +27,6 @@ namespace FentaTro.Fullwypas.MPI530
             bool readNextDone = false;
 
             string text;
-            NumberFormatInfo format = new NumberFormatInfo();
-            format.NumberDecimalSeparator = ".";
 
             while (readNextDone || reader.Read())
             {
@@ -40,72 +37,72 @@ namespace FentaTro.Fullwypas.MPI530
                         case "meter":
                             break;
                         case "settingSet":
-                            NumSetting = null;
-                            SetSetting = new SettingSet();
+                            numericSetting = null;
+                            currentSettingSet = new SettingSet();
                             reader.ReadToDescendant("name");
                             text = reader.ReadInnerXml().Replace(" xmlns=\"" + reader.NamespaceURI + "\"", "");
-                            SetSetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
+                            currentSettingSet.Name = text.Replace("<sub>", "").Replace("</sub>", "");
 
                             if (reader.NodeType == XmlNodeType.Element)
                                 readNextDone = true;
 
                             break;
                         case "logicalSetting":
-                            LogSetting = new LogicalSetting();
+                            logicalSetting = new LogicalSetting();
                             reader.ReadToDescendant("name");
                             text = reader.ReadInnerXml().Replace(" xmlns=\"" + reader.NamespaceURI + "\"", "");
-                            LogSetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
+                            logicalSetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
 
                             if (reader.Name == "value")
-                                LogSetting.Value = reader.ReadElementContentAsString();
+                                logicalSetting.Value = reader.ReadElementContentAsString();
                             if (reader.Name == "trueValue")
-                                LogSetting.TrueValue = reader.ReadElementContentAsString();
+                                logicalSetting.TrueValue = reader.ReadElementContentAsString();
                             if (reader.Name == "falseValue")
-                                LogSetting.FalseValue = reader.ReadElementContentAsString();
+                                logicalSetting.FalseValue = reader.ReadElementContentAsString();
                             if (reader.Name == "nilValue")
-                                LogSetting.NilValue = reader.ReadElementContentAsString();
+                                logicalSetting.NilValue = reader.ReadElementContentAsString();
                             if (reader.Name == "settingID")
-                                LogSetting.ID = reader.ReadElementContentAsInt();
+                                logicalSetting.ID = reader.ReadElementContentAsInt();
 
                             if (reader.NodeType == XmlNodeType.Element)
                                 readNextDone = true;
                             break;
                         case "numericSetting":
-                            NumSetting = new NumericSetting();
+                            numericSetting = new NumericSetting();
                             reader.ReadToDescendant("name");
                             text = reader.ReadInnerXml().Replace(" xmlns=\"" + reader.NamespaceURI + "\"", "");
-                            NumSetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
+                            numericSetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
 
                             if (reader.Name == "baseValue")
-                                NumSetting.BaseValue = reader.ReadElementContentAsFloat();
+                                numericSetting.BaseValue = reader.ReadElementContentAsFloat();
                             if (reader.Name == "baseUnit")
-                                NumSetting.BaseUnit = reader.ReadElementContentAsString();
+                                numericSetting.BaseUnit = reader.ReadElementContentAsString();
                             if (reader.Name == "value")
-                                NumSetting.Value = reader.ReadElementContentAsString();
+                                numericSetting.Value = reader.ReadElementContentAsString();
                             if (reader.Name == "unit")
-                                NumSetting.Unit = reader.ReadElementContentAsString();
+                                numericSetting.Unit = reader.ReadElementContentAsString();
                             if (reader.Name == "baseUnitMultiplicity")
-                                NumSetting.BaseUnitMultiplicity = reader.ReadElementContentAsFloat();
+                                numericSetting.BaseUnitMultiplicity = reader.ReadElementContentAsFloat();
                             if (reader.Name == "settingID")
-                                NumSetting.ID = reader.ReadElementContentAsInt();
+                                numericSetting.ID = reader.ReadElementContentAsInt();
 
                             if (reader.NodeType == XmlNodeType.Element)
                                 readNextDone = true;
                             break;
                         case "textSetting":
-                            TextTetting = new TextSetting();
+                            textSetting = new TextSetting();
                             reader.ReadToDescendant("name");
                             text = reader.ReadInnerXml().Replace(" xmlns=\"" + reader.NamespaceURI + "\"", "");
-                            TextTetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
+                            textSetting.Name = text.Replace("<sub>", "").Replace("</sub>", "");
 
                             if (reader.Name == "minLength")
-                                TextTetting.MinLength = reader.ReadElementContentAsInt();
+                                textSetting.MinLength = reader.ReadElementContentAsInt();
                             if (reader.Name == "maxLength")
-                                TextTetting.MaxLength = reader.ReadElementContentAsInt();
+                                textSetting.MaxLength = reader.ReadElementContentAsInt();
                             if (reader.Name == "text")
-                                TextTetting.Text = reader.ReadElementContentAsString();
+                                textSetting.Text = reader.ReadElementContentAsString();
                             if (reader.Name == "settingID")
-                                TextTetting.ID = reader.ReadElementContentAsInt();
+                                textSetting.ID = reader.ReadElementContentAsInt();
 
                             if (reader.NodeType == XmlNodeType.Element)
                                 readNextDone = true;
@@ -128,10 +125,10 @@ namespace FentaTro.Fullwypas.MPI530
                                 ls.ID = reader.ReadElementContentAsInt();
 
                             // ovde može da se prosledi flag i za numSetting, ili setSetting, ali strogo od onog na šta pokazuje num
-                            if (NumSetting != null)
-                                NumSetting.Flag = ls;
-                            else if (SetSetting != null)
-                                SetSetting.Flag = ls;
+                            if (numericSetting != null)
+                                numericSetting.Flag = ls;
+                            else if (currentSettingSet != null)
+                                currentSettingSet.Flag = ls;
 
                             if (reader.NodeType == XmlNodeType.Element)
                                 readNextDone = true;
@@ -144,23 +141,23 @@ namespace FentaTro.Fullwypas.MPI530
                     switch (reader.Name)
                     {
                         case "settingSet":
-                            if (SetSetting.Name == SettingFetcherMPI530.ObjectsDescSettingSetName)
+                            if (currentSettingSet.Name == SettingFetcherMPI530.ObjectsDescSettingSetName)
                             {
-                                ObjectDescriptions = SetSetting;
+                                ObjectDescriptions = currentSettingSet;
                             }
-                            else if (SetSetting.Name == SettingFetcherMPI530.MeasurementPointsDescSettingSetName)
+                            else if (currentSettingSet.Name == SettingFetcherMPI530.MeasurementPointsDescSettingSetName)
                             {
-                                MeasurementPointDescriptions = SetSetting;
+                                MeasurementPointDescriptions = currentSettingSet;
                             }
                             break;
                         case "logicalSetting":
-                            SetSetting.AddLogicalSetting(LogSetting);
+                            currentSettingSet.AddLogicalSetting(logicalSetting);
                             break;
                         case "numericSetting":
-                            SetSetting.AddNumericSetting(NumSetting);
+                            currentSettingSet.AddNumericSetting(numericSetting);
                             break;
                         case "textSetting":
-                            SetSetting.AddTextSetting(TextTetting);
+                            currentSettingSet.AddTextSetting(textSetting);
                             break;
                     }
                 }
