@@ -1,6 +1,5 @@
 using System;
 using Telbetor.Common;
-using FentaTro.Fullwypas.MIC10k1;
 
 namespace FentaTro.Fullwypas.MIC10k1
 {

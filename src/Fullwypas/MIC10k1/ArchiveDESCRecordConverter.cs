@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Telbetor.Common;
 using FentaTro.SettingsXmlModel;
-using FentaTro.Fullwypas.MIC10k1;
 
 
 namespace FentaTro.Fullwypas.MIC10k1

@@ -3,7 +3,6 @@ using Telbetor.Common;
 using Telbetor.Common.FileSystem;
 using Telbetor.Common.Progress;
 using FentaTro.Fullwypas.MIC10k1.MainSettings;
-using FentaTro.Fullwypas.MIC10k1;
 
 namespace FentaTro.Fullwypas.MIC10k1
 {
@@ -51,7 +50,7 @@ namespace FentaTro.Fullwypas.MIC10k1
             m_ProgressUpdater = progressUpdater;
 
             ITreeNode[] mainSettings = ArchiveReaderSETG.FetchSettings(softwareVersion, path + "Settings.arch", file, progressUpdater);
-            m_DeviceCultureName      = FentaTro.Fullwypas.MIC10k1.MainSettings.DeviceCulture.GetName(mainSettings);
+            m_DeviceCultureName      = DeviceCulture.GetName(mainSettings);
         }
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace FentaTro.Fullwypas.MIC10k1
             ITreeNode measurementPointDescriptions = new TreeNode(ArchiveReaderDESC.FetchDescritpions(m_SoftwareVersion, m_Path + MeasurementPointsDescPath + m_File.DirectoryPathSeparator, ArchiveDESC.DefaultNames(ArchiveDESC.Description.Point, m_DeviceCultureName), m_File, m_ProgressUpdater),
                 MeasurementPointsDescSettingSetName);
 
-            return new TreeNode((ITreeNode[])new ITreeNode[] { objectDescriptions, measurementPointDescriptions }, "MIC-10k1 settings");
+            return new TreeNode(new ITreeNode[] { objectDescriptions, measurementPointDescriptions }, "MIC-10k1 settings");
         }
     }
 }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Telbetor.Common;
 using FentaTro.Fullwypas.MIC10k1.MainSettings;
-using FentaTro.Fullwypas.MIC10k1;
 using FentaTro.SettingsXmlModel;
-using FentaTro.Fullwypas.MIC10k1;
 
 namespace FentaTro.Fullwypas.MIC10k1
 {

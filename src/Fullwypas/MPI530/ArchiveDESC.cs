@@ -37,7 +37,7 @@ namespace FentaTro.Fullwypas.MPI530
         {
             if (description.Type != ArchiveDESCRecord.DESCRecordType.Locale)
                 return;
-            ushort usIndex = 65535;
+            ushort usIndex = ushort.MaxValue;
             if (type == ArchiveDESC.Description.Object)
             {
                 switch (eInitial)
@@ -69,7 +69,7 @@ namespace FentaTro.Fullwypas.MPI530
                 }
 
             }
-            if (usIndex == 65535)
+            if (usIndex == ushort.MaxValue)
                 return;
             if (type == Description.Object)
             {
@@ -112,7 +112,7 @@ namespace FentaTro.Fullwypas.MPI530
                 if (Convert.ToDecimal(values.GetValue(i)) == usValue)
                     return (ushort)i;
             }
-            return 65535;
+            return ushort.MaxValue;
         }
 
         private static object ValueOf(Type type, ushort usIndex)
@@ -120,41 +120,39 @@ namespace FentaTro.Fullwypas.MPI530
             Array values = Enum.GetValues(type);
             if (usIndex < values.Length)
                 return values.GetValue(usIndex);
-            return 65535;
+            return ushort.MaxValue;
         }
 
         public static string[] DefaultNames(ArchiveDESC.Description eType, string deviceCultureName)
         {
-            string CultureName;
-            if ((CultureName = deviceCultureName) != null)
-                switch (CultureName)
-                {
-                    case "pl-PL":
-                        if (eType == Description.Object)
-                            return NamesList.PolishObject;
-                        else
-                            return NamesList.PolishPoint;
-                    case "de-DE":
-                        if (eType == Description.Object)
-                            return NamesList.GermanObject;
-                        else
-                            return NamesList.GermanPoint;
-                    case "cs-CZ":
-                        if (eType == Description.Object)
-                            return NamesList.CzechObject;
-                        else
-                            return NamesList.CzechPoint;
-                    case "el-GR":
-                        if (eType == Description.Object)
-                            return NamesList.GreekObject;
-                        else
-                            return NamesList.GreekPoint;
-                    case "ro-RO":
-                        if (eType == Description.Object)
-                            return NamesList.RomanianObject;
-                        else
-                            return NamesList.RomanianPoint;
-                }
+            switch (deviceCultureName)
+            {
+                case "pl-PL":
+                    if (eType == Description.Object)
+                        return NamesList.PolishObject;
+                    else
+                        return NamesList.PolishPoint;
+                case "de-DE":
+                    if (eType == Description.Object)
+                        return NamesList.GermanObject;
+                    else
+                        return NamesList.GermanPoint;
+                case "cs-CZ":
+                    if (eType == Description.Object)
+                        return NamesList.CzechObject;
+                    else
+                        return NamesList.CzechPoint;
+                case "el-GR":
+                    if (eType == Description.Object)
+                        return NamesList.GreekObject;
+                    else
+                        return NamesList.GreekPoint;
+                case "ro-RO":
+                    if (eType == Description.Object)
+                        return NamesList.RomanianObject;
+                    else
+                        return NamesList.RomanianPoint;
+            }
             if (eType == Description.Object)
                 return NamesList.EnglishObject;
             else

@@ -141,8 +141,8 @@ namespace FentaTro.Fullwypas.MPI530
                 }
 
                 //input stream
-                System.IO.MemoryStream byteStream = new System.IO.MemoryStream(fileData);
-                System.IO.BinaryReader inputStream = new System.IO.BinaryReader(byteStream);
+                MemoryStream byteStream = new MemoryStream(fileData);
+                BinaryReader inputStream = new BinaryReader(byteStream);
 
                 //odczyt nagłówka
                 ArchiveHeader header = new ArchiveHeader(inputStream.ReadBytes(DataSizeHeader));
@@ -195,8 +195,8 @@ namespace FentaTro.Fullwypas.MPI530
         	if (null != descriptions)
             {
             	//przygotuj dane wyjściowe
-                System.IO.MemoryStream byteStream = new System.IO.MemoryStream();
-                System.IO.BinaryWriter outputStream = new System.IO.BinaryWriter(byteStream);
+                MemoryStream byteStream = new MemoryStream();
+                BinaryWriter outputStream = new BinaryWriter(byteStream);
 
                 //przygotuj nagłówek
                 ArchiveDESC.Version archDESCVersion = GetArchiveDESCVersion(softwareVersion);
@@ -208,31 +208,31 @@ namespace FentaTro.Fullwypas.MPI530
                 if (archDESCVersion != ArchiveDESC.Version.Version_1_04)
                 {
                     // if file descriptions match default names save Locale indexes in place of static file names
-                    FentaTro.Fullwypas.MPI530.ArchiveDESC.Description eType = FentaTro.Fullwypas.MPI530.ArchiveDESC.Description.Object;
+                    ArchiveDESC.Description eType = ArchiveDESC.Description.Object;
                     if (path.ToLower().Contains("descmeaspt"))
                     {
-                        eType = FentaTro.Fullwypas.MPI530.ArchiveDESC.Description.Point;
+                        eType = ArchiveDESC.Description.Point;
                     }
                     // internal copy for local settings
-                    List<ArchiveDESCRecord> destniationList = new List<ArchiveDESCRecord>(descriptions);
+                    List<ArchiveDESCRecord> destinationList = new List<ArchiveDESCRecord>(descriptions);
                     // create local name list
                     List<String> sourceList = new List<String>(ArchiveDESC.DefaultNames(eType, deviceCultureName)); // local default names
-                    for (int i = 0; i < destniationList.Count; i++)
+                    for (int i = 0; i < destinationList.Count; i++)
                     { // search default name indexes
-                        ArchiveDESCRecord desc = destniationList[i];
+                        ArchiveDESCRecord desc = destinationList[i];
                         if (desc.Type == ArchiveDESCRecord.DESCRecordType.File)
                         {
                             int locale = sourceList.IndexOf(desc.Text);
                             if (locale != -1)
                             { // if local convert to internal
                                 desc = new ArchiveDESCRecord(ArchiveDESCRecord.DESCRecordType.Locale, (UInt16)locale);
-                                destniationList[i] = desc;
+                                destinationList[i] = desc;
                             }
                         }
                     }
                     // save in old format
-                    ArchiveDESC.ConvertTo(destniationList, eType, ArchiveDESC.Version.Version_1_04, archDESCVersion );
-                    expandedDescriptions = destniationList.ToArray();
+                    ArchiveDESC.ConvertTo(destinationList, eType, ArchiveDESC.Version.Version_1_04, archDESCVersion );
+                    expandedDescriptions = destinationList.ToArray();
                 }
                 else
                 {
@@ -306,11 +306,11 @@ namespace FentaTro.Fullwypas.MPI530
         	if (null != descriptionsTexts)
             {
             	//przygotuj dane wyjściowe
-                System.IO.MemoryStream byteStream = new System.IO.MemoryStream();
-                System.IO.BinaryWriter outputStream = new System.IO.BinaryWriter(byteStream);
+                MemoryStream byteStream = new MemoryStream();
+                BinaryWriter outputStream = new BinaryWriter(byteStream);
 
                 //przygotuj nagłówek
-                ArchiveHeader archHeader = new ArchiveHeader(ArchiveType.DESCen, (ushort)1, (ushort)0, "MPI530");
+                ArchiveHeader archHeader = new ArchiveHeader(ArchiveType.DESCen, 1, 0, "MPI530");
 
                 //wyślij nagłówek do wyjścia
                 outputStream.Write(archHeader.GetBytes());

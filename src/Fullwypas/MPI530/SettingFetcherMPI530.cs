@@ -33,7 +33,6 @@ namespace FentaTro.Fullwypas.MPI530
 
         ITreeNode ISettingFetcher.FetchSettings()
         {
-            NamesList namesList = new NamesList();
             TreeNode subtreeObjects = new TreeNode(ArchiveReaderDESC.FetchDescritpions(m_SoftwareVersion, m_Path + ObjectsDescPath + m_File.DirectoryPathSeparator,
                                                     ArchiveDESC.DefaultNames(ArchiveDESC.Description.Object, m_DeviceCultureName), m_File, m_ProgressUpdater), ObjectsDescSettingSetName);
             TreeNode subtreeMeasurementPoints = new TreeNode(ArchiveReaderDESC.FetchDescritpions(m_SoftwareVersion, m_Path + MeasurementPointsDescPath + m_File.DirectoryPathSeparator,

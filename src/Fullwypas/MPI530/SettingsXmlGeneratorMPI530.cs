@@ -60,7 +60,7 @@ namespace FentaTro.Fullwypas.MPI530
 
         protected static TreeNode CreateDefaultDescriptions(string[] defaultDescriptions, string treeNodeName)
         {
-            System.Collections.Generic.List<ArchiveDESCRecord> records = new System.Collections.Generic.List<ArchiveDESCRecord>();
+            List<ArchiveDESCRecord> records = new List<ArchiveDESCRecord>();
             for (UInt16 i = 0; i < defaultDescriptions.Length; i++)
             {
                 ArchiveDESCRecord adr = new ArchiveDESCRecord(ArchiveDESCRecord.DESCRecordType.File, i);
