@@ -260,4 +260,4 @@ namespace FentaTro.Fullwypas.MPI530
     }//class ArchiveDESCRecordConverter
 
 	#endregion
-}//namespace Telbetor
+}//namespace FentaTro.Fullwypas.MPI530

@@ -347,4 +347,4 @@ namespace FentaTro.Fullwypas.MPI530
         }//StoreDescriptionsTexts
 
     }//class ArchiveReaderDESC
-}//namespace Telbetor
+}//namespace FentaTro.Fullwypas.MPI530

@@ -108,4 +108,4 @@ namespace FentaTro.Fullwypas.MPI530.MainSettings
 
     }//class ArchiveReaderSETG
 
-}//namespace Telbetor
+}//namespace FentaTro.Fullwypas.MPI530.MainSettings

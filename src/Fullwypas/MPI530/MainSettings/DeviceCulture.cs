@@ -25,10 +25,10 @@ namespace FentaTro.Fullwypas.MPI530.MainSettings
                 if (record.ID == m_LanguageSettingID && record.Type == ArchiveSETGRecord.SETGRecordType.ul)
                 {
                     string languageName = System.Text.Encoding.ASCII.GetString(BitConverter.GetBytes(record.Value));
-                    string languageNameCultivated = languageName.TrimEnd('\0');
+                    string trimmedLanguageName = languageName.TrimEnd('\0');
                     try
                     {
-                        Language language = (Language)Enum.Parse(typeof(Language), languageNameCultivated);
+                        Language language = (Language)Enum.Parse(typeof(Language), trimmedLanguageName);
                         switch (language)
                         {
                             case Language.cze:
