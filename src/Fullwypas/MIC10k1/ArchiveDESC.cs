@@ -11,10 +11,10 @@ namespace FentaTro.Fullwypas.MIC10k1
 
         private static ushort IndexOf(Type type, ushort usValue)
         {
-            Array array = Enum.GetValues(type);
-            for (int i = 0; i < array.Length; i++)
+            Array values = Enum.GetValues(type);
+            for (int i = 0; i < values.Length; i++)
             {
-                if (Convert.ToDecimal(array.GetValue(i)) == usValue)
+                if (Convert.ToDecimal(values.GetValue(i)) == usValue)
                 {
                     return (ushort)i;
                 }
@@ -23,10 +23,10 @@ namespace FentaTro.Fullwypas.MIC10k1
         }
         private static object ValueOf(Type type, ushort usIndex)
         {
-            Array array = Enum.GetValues(type);
-            if (usIndex < array.Length)
+            Array values = Enum.GetValues(type);
+            if (usIndex < values.Length)
             {
-                return array.GetValue(usIndex);
+                return values.GetValue(usIndex);
             }
             return ushort.MaxValue;
         }

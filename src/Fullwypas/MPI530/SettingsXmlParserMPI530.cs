@@ -124,7 +124,7 @@ namespace FentaTro.Fullwypas.MPI530
                             if (reader.Name == "settingID")
                                 ls.ID = reader.ReadElementContentAsInt();
 
-                            // ovde može da se prosledi flag i za numSetting, ili setSetting, ali strogo od onog na šta pokazuje num
+                            // ovde može da se prosledi flag i za numericSetting, ili currentSettingSet, ali strogo od onog na šta pokazuje num
                             if (numericSetting != null)
                                 numericSetting.Flag = ls;
                             else if (currentSettingSet != null)
