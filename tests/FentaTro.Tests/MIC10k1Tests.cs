@@ -122,6 +122,24 @@ namespace FentaTro.Tests
         }
 
         [Fact]
+        public void RecordOutsideTheNamesLeavesTheOthersTextsAndMissingTextFileThrows()
+        {
+            StoreMainSettings("eng");
+            Assert.True(Store(Tree(
+                new ITreeNode[]
+                {
+                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 100, ""),
+                    Description(ArchiveDESCRecord.DESCRecordType.File, 0, "Łódź, hala 2")
+                },
+                new ITreeNode[0])));
+
+            Assert.Equal(new[] { "", "Łódź, hala 2" }, Texts(Fetch().ChildNodes[0]));
+
+            File.Delete(Path.Combine(m_Folder, SettingFetcherMIC10k1.ObjectsDescPath, "desc.arch"));
+            Assert.Throws<FileNotFoundException>(() => Fetch());
+        }
+
+        [Fact]
         public void XmlOfFetchedTreeAndOfDefaultsIsValid()
         {
             StoreDescriptions();

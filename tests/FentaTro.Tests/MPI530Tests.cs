@@ -123,6 +123,24 @@ namespace FentaTro.Tests
         }
 
         [Fact]
+        public void RecordOutsideTheNamesLeavesTheOthersTextsAndMissingTextFileThrows()
+        {
+            StoreMainSettings("eng");
+            Assert.True(Store("1.04", Tree(
+                new ITreeNode[]
+                {
+                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 100, ""),
+                    Description(ArchiveDESCRecord.DESCRecordType.File, 0, "Hala Łódź")
+                },
+                new ITreeNode[0])));
+
+            Assert.Equal(new[] { "", "Hala Łódź" }, Texts(Fetch("1.04").ChildNodes[0]));
+
+            File.Delete(Path.Combine(m_Folder, SettingFetcherMPI530.ObjectsDescPath, "desc.arch"));
+            Assert.Throws<FileNotFoundException>(() => Fetch("1.04"));
+        }
+
+        [Fact]
         public void HeaderRevisionNotFittingTheFirmwareThrows()
         {
             StoreDescriptions("1.04");

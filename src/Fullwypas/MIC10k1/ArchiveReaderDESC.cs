@@ -67,7 +67,7 @@ namespace FentaTro.Fullwypas.MIC10k1
                 }
                 catch (Exception)
                 {
-                    return;
+                    throw;
                 }
                 BinaryReader reader = new BinaryReader(new MemoryStream(fileBytes));
 
@@ -84,9 +84,9 @@ namespace FentaTro.Fullwypas.MIC10k1
                 }
                 reader.Close();
 
-                try
+                for (int i = 0; i < descriptionsList.Count; i++)
                 {
-                    for (int i = 0; i < descriptionsList.Count; i++)
+                    try
                     {
                         if (descriptionsList[i].Type == ArchiveDESCRecord.DESCRecordType.Locale)
                         {
@@ -97,9 +97,9 @@ namespace FentaTro.Fullwypas.MIC10k1
                             descriptionsList[i].Text = recordsTexts[descriptionsList[i].ID];
                         }
                     }
+                    catch (Exception)
+                    { }
                 }
-                catch (Exception)
-                { }
             }
         }
 

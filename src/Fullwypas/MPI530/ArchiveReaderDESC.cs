@@ -137,7 +137,7 @@ namespace FentaTro.Fullwypas.MPI530
                 }
                 catch (System.Exception)
                 {
-                    return;
+                    throw;
                 }
 
                 //input stream
@@ -165,11 +165,11 @@ namespace FentaTro.Fullwypas.MPI530
                 inputStream.Close();
 
                 //nadpisz opisami standardowymi teksty wczytane z pliku
-                try
+                //przepisz teksty do tablicy właściwej aby porównywanie przez GetChangedSettings uwzględniło
+                //sytuację domyślnego ustawienia opisu na przykład pl-PL oraz fabrycznie zdublowanych nazw opisów poprzez urządzenie
+                for (int i = 0; i < descriptionsList.Count; i++)
                 {
-                    //przepisz teksty do tablicy właściwej aby porównywanie przez GetChangedSettings uwzględniło
-                    //sytuację domyślnego ustawienia opisu na przykład pl-PL oraz fabrycznie zdublowanych nazw opisów poprzez urządzenie
-                    for (int i = 0; i < descriptionsList.Count; i++)
+                    try
                     {
                         if (descriptionsList[i].Type == ArchiveDESCRecord.DESCRecordType.Locale)
                             //odczytaj opis standardowy
@@ -178,12 +178,12 @@ namespace FentaTro.Fullwypas.MPI530
                             //przepisz wartość z pliku pod odpowiedni indeks (tak, niekoniecznie identyczny z indeksem na liście,
                             //MPI530 tworzy dowolną strukturę opisów dlatego dodatkowo trzeba stosować wskazania z pliku metadata)
                             descriptionsList[i].Text = descriptionsTexts[descriptionsList[i].ID];
+                    }
+                    catch (System.Exception)
+                    {
+                    }
 
-                    }//foreach
-                }
-                catch (System.Exception)
-                {
-                }
+                }//foreach
 
             }//if
 
