@@ -29,7 +29,7 @@ namespace FentaTro.PAT80X
             settings.IgnoreComments = true;
             settings.IgnoreWhitespace = true;
             settings.IgnoreProcessingInstructions = true;
-            XmlReader reader = XmlReader.Create(xmlFilePath, settings);
+            using XmlReader reader = XmlReader.Create(xmlFilePath, settings);
 
             bool NoReadNeeded = false;
             string tempText;

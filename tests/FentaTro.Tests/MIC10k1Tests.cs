@@ -168,6 +168,13 @@ namespace FentaTro.Tests
         }
 
         [Fact]
+        public void ParserClosesFileCutShort()
+        {
+            SettingSet objects, points;
+            AssertParserClosesFileCutShort(path => SettingsXmlParserMIC10k1.ParseSettingsFromXmlFile(path, out objects, out points));
+        }
+
+        [Fact]
         public void CardWithoutDescriptionsGivesNoneAndAnotherTreeIsRefused()
         {
             StoreMainSettings("eng");

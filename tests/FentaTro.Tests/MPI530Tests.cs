@@ -175,5 +175,12 @@ namespace FentaTro.Tests
             Assert.Equal(new[] { "Hala Łódź", "Stockroom", "Building" }, Texts(tree.ChildNodes[0]));
             Assert.Equal(new[] { "Gniazdo 1" }, Texts(tree.ChildNodes[1]));
         }
+
+        [Fact]
+        public void ParserClosesFileCutShort()
+        {
+            SettingSet objects, points;
+            AssertParserClosesFileCutShort(path => SettingsXmlParserMPI530.ParseSettingsFromXmlFile(path, out objects, out points));
+        }
     }
 }

@@ -218,6 +218,12 @@ namespace FentaTro.Tests
         }
 
         [Fact]
+        public void ParserClosesFileCutShort()
+        {
+            AssertParserClosesFileCutShort(path => ReadXml(path));
+        }
+
+        [Fact]
         public void LimitOrTimeOutOfRangeFallsBackToMinimum()
         {
             PAT80XMeter meter = CreateMeter(true);

@@ -33,7 +33,7 @@ namespace FentaTro.Fullwypas.MIC10k1
             xmlSettings.IgnoreWhitespace = true;
             xmlSettings.IgnoreProcessingInstructions = true;
             //utwórz czytnik XML i czytaj dokument
-            XmlReader xmlReader = XmlReader.Create(xmlFilePath, xmlSettings);
+            using XmlReader xmlReader = XmlReader.Create(xmlFilePath, xmlSettings);
             //Zadziana za każdym razem jak Read przeczyta tag, ReadDescendant nie dociera do w/w tagu to musi być
             //inaczej dlatego istnieje FlagaMacha2k.
             bool FlagaMacha2k = false;

@@ -23,7 +23,7 @@ namespace FentaTro.Fullwypas.MPI530
             settings.IgnoreWhitespace = true;
             settings.IgnoreProcessingInstructions = true;
 
-            XmlReader reader = XmlReader.Create(xmlFilePath, settings);
+            using XmlReader reader = XmlReader.Create(xmlFilePath, settings);
             bool readNextDone = false;
 
             string text;
