@@ -431,10 +431,11 @@ namespace FentaTro
 			XmlReader schemaReader = XmlReader.Create(new StringReader(GenerateSchema()));
 			schemaSettings.Schemas.Add(SettingsNamespaceURI, schemaReader);
 
-			XmlReader reader = XmlReader.Create(path, schemaSettings);
+			XmlReader reader = null;
 			XmlDocument document = new XmlDocument();
 			try
 			{
+				reader = XmlReader.Create(path, schemaSettings);
 				document.Load(reader);
 			}
 			catch (Exception)
@@ -443,7 +444,8 @@ namespace FentaTro
 			}
 			finally
 			{
-				reader.Close();
+				if (reader != null)
+					reader.Close();
 			}
 
 			XmlElement rootElement = document.DocumentElement;

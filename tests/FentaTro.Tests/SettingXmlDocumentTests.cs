@@ -36,6 +36,7 @@ namespace FentaTro.Tests
             string invalid = Path.Combine(m_Folder, "invalid.xml");
             broken.Save(invalid);
             Assert.False(SettingXmlDocument.ValidateXmlFile(invalid));
+            Assert.False(SettingXmlDocument.ValidateXmlFile(Path.Combine(m_Folder, "missing.xml")));
         }
     }
 }
