@@ -123,6 +123,21 @@ namespace FentaTro.Tests
         }
 
         [Fact]
+        public void RomanianCardNamesTheHallApartFromTheBuilding()
+        {
+            StoreMainSettings("rom");
+            Assert.True(Store("1.04", Tree(
+                new ITreeNode[]
+                {
+                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 1, ""),
+                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 5, "")
+                },
+                new ITreeNode[0])));
+
+            Assert.Equal(new[] { "Clădire", "Hală" }, Texts(Fetch("1.04").ChildNodes[0]));
+        }
+
+        [Fact]
         public void RecordOutsideTheNamesLeavesTheOthersTextsAndMissingTextFileThrows()
         {
             StoreMainSettings("eng");

@@ -170,7 +170,7 @@ namespace FentaTro.Fullwypas.MPI530
             "Substație Electrică",
             "Etaj",
             "Parter",
-            "Clădire",
+            "Hală",
             "Hol",
             "Birou",
             "Salon",
