@@ -74,6 +74,12 @@ namespace FentaTro.Tests
                 new ITreeNode[] { Description(ArchiveDESCRecord.DESCRecordType.File, 0, "Gniazdo 1") })));
         }
 
+        private void StoreObjectDescriptions(string language, params ITreeNode[] objects)
+        {
+            StoreMainSettings(language);
+            Assert.True(Store("1.04", Tree(objects, new ITreeNode[0])));
+        }
+
         private string WriteXml(ITreeNode tree)
         {
             SettingXmlDocument doc = new SettingXmlDocument("MPI-530");
@@ -125,14 +131,9 @@ namespace FentaTro.Tests
         [Fact]
         public void RomanianCardNamesTheHallApartFromTheBuilding()
         {
-            StoreMainSettings("rom");
-            Assert.True(Store("1.04", Tree(
-                new ITreeNode[]
-                {
-                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 1, ""),
-                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 5, "")
-                },
-                new ITreeNode[0])));
+            StoreObjectDescriptions("rom",
+                Description(ArchiveDESCRecord.DESCRecordType.Locale, 1, ""),
+                Description(ArchiveDESCRecord.DESCRecordType.Locale, 5, ""));
 
             Assert.Equal(new[] { "Clădire", "Hală" }, Texts(Fetch("1.04").ChildNodes[0]));
         }
@@ -140,14 +141,9 @@ namespace FentaTro.Tests
         [Fact]
         public void RecordOutsideTheNamesLeavesTheOthersTextsAndMissingTextFileThrows()
         {
-            StoreMainSettings("eng");
-            Assert.True(Store("1.04", Tree(
-                new ITreeNode[]
-                {
-                    Description(ArchiveDESCRecord.DESCRecordType.Locale, 100, ""),
-                    Description(ArchiveDESCRecord.DESCRecordType.File, 0, "Hala Łódź")
-                },
-                new ITreeNode[0])));
+            StoreObjectDescriptions("eng",
+                Description(ArchiveDESCRecord.DESCRecordType.Locale, 100, ""),
+                Description(ArchiveDESCRecord.DESCRecordType.File, 0, "Hala Łódź"));
 
             Assert.Equal(new[] { "", "Hala Łódź" }, Texts(Fetch("1.04").ChildNodes[0]));
 
